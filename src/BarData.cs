@@ -1,0 +1,8 @@
+using UnityEngine;
+
+[CreateAssetMenu(fileName = "BarData", menuName = "Data/BarData")]
+public class BarData : ScriptableObject
+{
+    public Sprite sprite;
+    public int score;
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class MissileUI : MonoBehaviour
+{
+	void Start()
+	{
+
+	}
+
+	void Update()
+	{
+
+	}
+}

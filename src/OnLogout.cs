@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class OnLogout : MonoBehaviour
+{
+    void Awake()
+    {
+        Messenger.AddListener("OnLogout", Execute);
+    }
+
+    void Execute()
+    {
+        GameController.Instance.ui.infoUI.signinButton.gameObject.SetActive(true);
+        GameController.Instance.ui.infoUI.signoutButton.gameObject.SetActive(false);
+    }
+}

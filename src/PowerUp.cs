@@ -1,0 +1,7 @@
+using TMPro;
+using UnityEngine;
+
+public class PowerUp : MonoBehaviour
+{
+    public TextMeshProUGUI text;
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class QualityDataBase : ScriptableObject 
+{
+	public bool forceResolution = false;
+	public GameQuality quality = GameQuality.Best;
+	public int resolution = 1920;
+
+	public virtual void SetQuality()
+	{
+
+	}
+}

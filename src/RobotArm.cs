@@ -1,0 +1,39 @@
+using DG.Tweening;
+using UnityEngine;
+
+public class RobotArm : MonoBehaviour
+{
+    public ParticleSystem ps;
+
+    // Use this for initialization
+    void Start ()
+    {
+        this.transform.DOLocalMoveX(-400, 0);
+    }
+	
+    public void StartAnimation()
+    {
+        this.transform.DOLocalMoveX(-207, 1).SetEase(Ease.OutSine);
+        DelayedCaller.DelayedCall(1.3f, () =>
+        {
+            GameController.Instance.soundManager.PlaySound("Upgrade");
+        });
+
+        DelayedCaller.DelayedCall(1.5f, () =>
+        {
+            this.transform.DOLocalMoveX(-73, 0.5f).SetEase(Ease.Linear).SetLoops(4, LoopType.Yoyo);
+            ps.SetRateOverTime(15);
+        });
+
+        DelayedCaller.DelayedCall(3.5f, () =>
+        {
+            GameController.Instance.soundManager.PlaySound("Unlock");
+            ps.SetRateOverTime(0f);
+        });
+
+        DelayedCaller.DelayedCall(4, () =>
+        {
+            this.transform.DOLocalMoveX(-400, 0.5f).SetEase(Ease.InSine);
+        });
+    }
+}
