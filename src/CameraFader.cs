@@ -12,6 +12,7 @@ public class CameraFader : PostEffectBase
     [Range(0.0f, 1.0f)]
     public float intensity = 0.0f;
     public Color32 color = Color.white;
+    public float Alpha { get { return intensity; } set { intensity = value; } }
 
     void OnEnable()
     {

@@ -66,6 +66,7 @@ public class DelayedCaller: MonoBehaviour {
 			tweens[i].tween.Kill();
 			tweens.RemoveAt(i);
 		}
+		Messenger.Broadcast(ON_DEALYED_CALLER_KILLEVERY_CALLED);
 	}
 
 	public static void Kill(TweenCallback callBack)
