@@ -74,7 +74,7 @@ namespace UnityEngine
 		internal static void StopCoroutines(object owner)
 		{
 			foreach (Coroutine c in coroutines)
-				if (c.owner == owner || c.owner.gameObject == owner) c.done = true;
+				if ((object)c.owner == owner || (object)c.owner.gameObject == owner) c.done = true;
 		}
 
 		// ---- messages by name: the most derived declaration, whatever its access ----
@@ -284,7 +284,7 @@ namespace UnityEngine
 		// ---- the frame loop ----
 		internal const float FrameTime = 0.02f;
 		// The DOTween stand-in's step, run once a frame after the coroutines.
-		static readonly MethodInfo tweens = typeof(Engine).Assembly.GetType("DG.Tweening.DOTween").GetMethod("ManualUpdate");
+		static readonly MethodInfo tweens = typeof(Engine).Assembly.GetType("DG.Tweening.DOTween")?.GetMethod("ManualUpdate");
 
 		static void RunStarts()
 		{
@@ -325,7 +325,7 @@ namespace UnityEngine
 				timers.Remove(t);
 				try { t.Value(); } catch (Exception e) { Debug.LogException(e); }
 			}
-			try { tweens.Invoke(null, new object[] { Time.deltaTime, Time.unscaledDeltaTime }); }
+			try { tweens?.Invoke(null, new object[] { Time.deltaTime, Time.unscaledDeltaTime }); }
 			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
 			GUI.BeginFrame();
 			foreach (MonoBehaviour mb in Running().ToList()) Send(mb, "OnGUI");
