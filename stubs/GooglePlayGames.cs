@@ -1,0 +1,48 @@
+// Stands in for the Google Play Games plugin: configuration and activation are logged; sign-out and leaderboards go to the Social stand-in.
+using UnityEngine;
+
+namespace GooglePlayGames.BasicApi
+{
+	public enum ResponseStatus
+	{
+		Success = 1,
+		SuccessWithStale = 2,
+		LicenseCheckFailed = -1,
+		InternalError = -2,
+		NotAuthorized = -3,
+		VersionUpdateRequired = -4,
+		Timeout = -5
+	}
+
+	public struct PlayGamesClientConfiguration
+	{
+		public class Builder
+		{
+			public PlayGamesClientConfiguration Build () { return new PlayGamesClientConfiguration (); }
+		}
+	}
+}
+
+namespace GooglePlayGames
+{
+	using GooglePlayGames.BasicApi;
+
+	public class PlayGamesPlatform
+	{
+		public static PlayGamesPlatform Instance { get; } = new PlayGamesPlatform ();
+
+		public static bool DebugLogEnabled { get; set; }
+
+		public static void InitializeInstance (PlayGamesClientConfiguration configuration) { SdkLog.Call ("PlayGames", "InitializeInstance"); }
+
+		public static PlayGamesPlatform Activate ()
+		{
+			SdkLog.Call ("PlayGames", "Activate");
+			return Instance;
+		}
+
+		public void SignOut () { Social.SignOut (); }
+
+		public void ShowLeaderboardUI (string leaderboardId) { Social.ShowLeaderboardUI (leaderboardId); }
+	}
+}
