@@ -39,8 +39,9 @@ public class GameController : GameControllerBase
     public float ElapsedTime { get; private set; }
     public int EarnedCoin { get; private set; }
 
-    void Update()
+    protected override void Update()
     {
+        base.Update();
         if (currentState == GameState.Playing)
             ElapsedTime += Time.deltaTime;
     }
