@@ -39,6 +39,12 @@ public class GameController : GameControllerBase
     public float ElapsedTime { get; private set; }
     public int EarnedCoin { get; private set; }
 
+    protected override void Start()
+    {
+        ui.coinUI.CurrentCoin = Coin;
+        base.Start();
+    }
+
     protected override void Update()
     {
         base.Update();
