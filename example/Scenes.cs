@@ -35,7 +35,7 @@ public static class Scenes
 		for (int i = 0; i < 4; i++)
 		{
 			BlockType type = (BlockType)(i + 1);
-			prefabs[i] = Build.Prefab<StageEditorItem>(type + "Item", it => { it.blockType = type; it.blockColorData = colors; });
+			prefabs[i] = Build.Prefab<StageEditorItem>(type + "Item", it => { it.blockType = type; it.blockColorData = colors; it.text.text = type == BlockType.Coin ? "" : type == BlockType.Upgrade ? "x5" : "5"; });
 		}
 		holder.squarePrefab = prefabs[0];
 		holder.octaPrefab = prefabs[1];

@@ -255,7 +255,7 @@ namespace stageeditor
                     return false;
                 if (y < 0.01f)
                     return false;
-                if (y > 0.625f)
+                if (y >= 0.625f)
                     return false;
 
                 return true;

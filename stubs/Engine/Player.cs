@@ -43,7 +43,7 @@ namespace UnityEngine
 				case "drag":
 					string[] xy = arg.Split(' ');
 					Input.mousePosition = new Vector3(Num(xy[0]), Num(xy[1]), 0);
-					if (w[0] == "press") { Input.down[0] = true; Input.held[0] = true; }
+					if (w[0] == "press") { int button = xy.Length > 2 ? int.Parse(xy[2]) : 0; Input.down[button] = true; Input.held[button] = true; }
 					Frames(1);
 					break;
 				case "release": Input.held[0] = false; Input.up[0] = true; Frames(1); break;
