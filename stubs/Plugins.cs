@@ -1,4 +1,4 @@
-// Stands in for small plugins: Anti-Cheat Toolkit (ObscuredTypes, ObscuredPrefs), UnbiasedTime, MobileNative, NativeShare, the native promo library's loading; plus the SDK stand-ins' call log.
+// Stands in for small plugins: Anti-Cheat Toolkit (ObscuredTypes, ObscuredPrefs), UnbiasedTime, MobileNative, NativeShare, the native promo library's loading and its UnitySendMessage; plus the SDK stand-ins' call log.
 using System;
 using System.Collections;
 using System.Globalization;
@@ -82,10 +82,23 @@ namespace UnityEngine
 {
 	public static class NativePlugins
 	{
-		public static void MapInternal (Assembly asm)
+		public static unsafe void MapInternal (Assembly asm)
 		{
-			NativeLibrary.SetDllImportResolver (asm, (name, assembly, path) =>
-				name == "__Internal" ? NativeLibrary.Load (Path.Combine (AppContext.BaseDirectory, "libpromo.so")) : IntPtr.Zero);
+			IntPtr lib = NativeLibrary.Load (Path.Combine (AppContext.BaseDirectory, "libpromo.so"));
+			NativeLibrary.SetDllImportResolver (asm, (name, assembly, path) => name == "__Internal" ? lib : IntPtr.Zero);
+			((delegate* unmanaged<delegate* unmanaged<IntPtr, IntPtr, IntPtr, void>, void>) NativeLibrary.GetExport (lib, "_setUnitySendMessage")) (&UnitySendMessage);
+		}
+
+		// The engine's UnitySendMessage for native code: the named method of the named object's scripts, called at the next frame.
+		[UnmanagedCallersOnly]
+		static void UnitySendMessage (IntPtr obj, IntPtr method, IntPtr msg)
+		{
+			string o = Marshal.PtrToStringUTF8 (obj), m = Marshal.PtrToStringUTF8 (method), s = Marshal.PtrToStringUTF8 (msg);
+			Engine.Schedule (0f, () => {
+				GameObject g = Engine.objects.FirstOrDefault (x => !x.destroyed && x.activeInHierarchy && x.name == o);
+				if (g == null) Debug.Log ("SendMessage: object " + o + " not found");
+				else foreach (MonoBehaviour mb in g.GetComponents<MonoBehaviour> ()) Engine.Send (mb, m, s);
+			});
 		}
 	}
 }
