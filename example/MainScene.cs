@@ -119,7 +119,7 @@ public static class MainScene
 		// The world: bar, blocks, dead zone
 		GameObject snakePart = Build.Prefab<SnakePart>("SnakePart").gameObject;
 		snakePart.GetComponent<SnakePart>().holder.gameObject.AddComponent<SpriteRenderer>();
-		gc.snakePrefab = Build.Prefab<Snake>("Snake", s => { s.snakePartPrefab = snakePart; s.holder.gameObject.AddComponent<SpriteRenderer>(); });
+		gc.snakePrefab = Build.Prefab<Snake>("Snake", s => { s.snakePartPrefab = snakePart; s.holder.gameObject.AddComponent<SpriteRenderer>(); s.levelText.text = "1"; });
 		gc.snakePrefab.AddComponent<Rigidbody2D>();
 		gc.snakePrefab.AddComponent<CircleCollider2D>();
 		gc.bar = Build.Share(Build.Add<Bar>((Transform)null, "Bar"));
@@ -150,6 +150,9 @@ public static class MainScene
 		ui.playUI.stageGameTextData = Text("Stage", "스테이지");
 		ui.playUI.gameFontData = fonts;
 		ui.coinUI.receivedCoinText.gameObject.AddComponent<CanvasGroup>();
+		// The hand and the continue button take taps on their own objects.
+		ui.playUI.quickHand.button = ui.playUI.quickHand.gameObject.AddComponent<Button>();
+		ui.continueUI.continueButton.uiButton = ui.continueUI.continueButton.gameObject.AddComponent<UIButton>();
 		Holder(ui.homeUI.buttonHolder);
 		Holder(ui.resultUI.buttonHolder);
 		TextMeshProUGUI play = Build.Add<TextMeshProUGUI>(ui.homeUI.playButton, "Label");

@@ -44,6 +44,8 @@ namespace Heyzap
 		public delegate void AdDisplayListener (string adState, string adTag);
 
 		static Action<string, string> listener;
+		// Only tests clear this (through reflection): no rewarded ad is then available.
+		static bool available = true;
 
 		public static void SetDisplayListener (AdDisplayListener displayListener)
 		{
@@ -52,7 +54,7 @@ namespace Heyzap
 
 		public static void Fetch () { SdkLog.Call ("Heyzap", "HZIncentivizedAd.Fetch"); }
 
-		public static bool IsAvailable () { return true; }
+		public static bool IsAvailable () { return available; }
 
 		public static void Show () { HeyzapAds.Play ("HZIncentivizedAd", 6f, true, listener); }
 	}
