@@ -73,6 +73,12 @@ public class PlayTests
 		}
 		finally { SetStatic(ad, "available", true); }
 		Assert.Contains("NewProgressionEvent(Start, Game)", o);
+		Assert.Contains("[Audio] Shoot", o);
+		Assert.Contains("\nSnake(Clone)/levelText = 1", o);
+		Assert.Contains("> click barModeButton refused: not interactable", o);
+		Assert.Contains("[Audio] Die", o);
+		Assert.DoesNotContain("continueUI", o);
+		Assert.Contains("resultUI/currentScore = 0", o);
 	}
 
 	// Job 2: Play from the home screen (a second tap is blocked), count 3-2-1 with the snake on the bar, launch; the bar follows a drag
