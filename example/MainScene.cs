@@ -178,7 +178,7 @@ public static class MainScene
 		CoinButton[] coins = { special.coinButton0, special.coinButton1, special.coinButton2, special.coinButton3 };
 		for (int i = 0; i < 4; i++) coins[i].productData = products[1 + i];
 		ui.labUI.barSelector.barItemPrefab = Build.Prefab<BarItem>("BarItem");
-		ui.challengeUI.challengeItemHolder.challengeItemPrefab = Build.Prefab<ChallengeItem>("ChallengeItem");
+		ui.challengeUI.challengeItemHolder.challengeItemPrefab = Build.Prefab<ChallengeItem>("ChallengeItem", c => c.extraBonusText.transform.SetParent(c.extraBonus.transform, false));
 
 		// A component for every command
 		GameObject commands = new GameObject("Commands");

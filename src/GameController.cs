@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
+[DefaultExecutionOrder(100)]
 public class GameController : GameControllerBase
 {
     public static new GameController Instance { get { return (GameController)GameControllerBase.Instance; } }

@@ -161,7 +161,7 @@ public class OnGameLaunched : MonoBehaviour
                     }
 
                     GameController.Instance.ui.shopUI.shopCategoryHolder.GetShopCategory(index).UnlockSkin(skinData);
-                    GameController.Instance.Data.unlockedSkins[0].Add(skinData.id);
+                    GameController.Instance.Data.unlockedSkins[index].Add(skinData.id);
                     GameController.Instance.dataManager.SavePlayerData();
 
                     GameController.Instance.ui.DisBlock();
