@@ -113,7 +113,7 @@ public class GameController : GameControllerBase
 
     public float timeScale { get { return Time.timeScale; } set { Time.timeScale = value; } }
 
-    public bool Haptic { get { return Data.haptic; } set { Data.haptic = value; } }
+    public bool Haptic { get { return Data.haptic; } set { Data.haptic = value; dataManager.SavePlayerData(); } }
 
     public void Reset()
     {
