@@ -27,7 +27,7 @@ namespace UnityEngine.Networking
 
 		internal UnityWebRequestAsyncOperation (Task task) { this.task = task; }
 
-		public override bool keepWaiting { get { return !task.IsCompleted; } }
+		public override bool keepWaiting { get { task.Wait (); return false; } }
 	}
 
 	public class UnityWebRequest : IDisposable
