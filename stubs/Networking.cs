@@ -1,4 +1,4 @@
-// Stands in for Unity's web requests (UnityEngine.WWWForm, UnityEngine.Networking.UnityWebRequest): a real form-urlencoded HTTP POST through HttpClient.
+// Stands in for Unity's web requests (UnityEngine.WWWForm, UnityEngine.Networking.UnityWebRequest): a real form-urlencoded HTTP POST through HttpClient; yielding the request waits for its answer.
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
