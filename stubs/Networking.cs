@@ -1,4 +1,4 @@
-// Stands in for Unity's web requests (UnityEngine.WWWForm, UnityEngine.Networking.UnityWebRequest): a real form-urlencoded HTTP POST through HttpClient.
+// Stands in for Unity's web requests (UnityEngine.WWWForm, UnityEngine.Networking.UnityWebRequest): a real form-urlencoded HTTP POST through HttpClient; yielding the request waits for its answer.
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -27,7 +27,7 @@ namespace UnityEngine.Networking
 
 		internal UnityWebRequestAsyncOperation (Task task) { this.task = task; }
 
-		public override bool keepWaiting { get { return !task.IsCompleted; } }
+		public override bool keepWaiting { get { task.Wait (); return false; } }
 	}
 
 	public class UnityWebRequest : IDisposable
