@@ -48,6 +48,7 @@ public class DailyRewardUI : UIComponent
 				GameAnalyticsSDK.GameAnalytics.NewDesignEvent("ADS:RewardedAds");
 				adsButton.gameObject.SetActive(false);
 				GameAnalyticsSDK.GameAnalytics.NewResourceEvent(GameAnalyticsSDK.GAResourceFlowType.Source, "Coin", GameController.Instance.balanceData.dailyRewardAdCoin, "Reward", "Coin");
+				GameController.Instance.Coin += GameController.Instance.balanceData.dailyRewardAdCoin;
 				GameController.Instance.ui.DisBlock();
 				if (OnAdsRewarded != null)
 					OnAdsRewarded();

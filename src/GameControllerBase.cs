@@ -16,16 +16,17 @@ public class GameControllerBase : MonoBehaviour
 	protected virtual void Awake()
 	{
 		Instance = this;
-	}
-
-	protected virtual void Start()
-	{
 		PlayerDataBase data = dataManager.Data;
 		if (data.firstPlayedDate == string.Empty)
 		{
 			data.firstPlayedDate = UnbiasedTime.Instance.Now().ToString();
 			Language = GameTextUtils.GetSystemLanguage();
 		}
+	}
+
+	protected virtual void Start()
+	{
+		PlayerDataBase data = dataManager.Data;
 		data.lastPlayedDate = UnbiasedTime.Instance.Now().ToString();
 		dataManager.SavePlayerData();
 

@@ -20,7 +20,7 @@ public class InfoUI : UIComponent
 	public UIButton signinButton;
 	public UIButton signoutButton;
 
-	private void Awake()
+	private void Start()
 	{
 		privacyButton.OnButtonClicked = () =>
 		{

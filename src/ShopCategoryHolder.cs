@@ -15,7 +15,7 @@ public class ShopCategoryHolder : MonoBehaviour
 
 	private int index;
 
-	void Awake()
+	void Start()
 	{
 		if (GameController.Instance.Data.unlockedSkins.Count == 3) {
 			GameController.Instance.Data.unlockedSkins.Add(new UnlockedSkinList {

@@ -10,33 +10,13 @@ using Xunit;
 
 public class PlayTests
 {
-	// Command lines, and actions run between them, fed to the player.
-	class Steps : TextReader
-	{
-		readonly Queue<object> q;
-		public Steps(object[] steps) { q = new Queue<object>(steps); }
-		public override string ReadLine()
-		{
-			while (q.Count > 0 && q.Peek() is Action a) { q.Dequeue(); a(); }
-			return q.Count > 0 ? (string)q.Dequeue() : null;
-		}
-	}
-
 	static void SetStatic(Type t, string field, object value) { t.GetField(field, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, value); }
 
-	// Runs Main in this process (for what only tests may do); the message table and the prefs start empty.
+	// Runs Main in this process (for what only tests may do).
 	static string InProcess(params object[] steps)
 	{
-		Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", Directory.CreateTempSubdirectory("game-").FullName);
-		IDictionary table = (IDictionary)typeof(Messenger).GetField("eventTable", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-		table.Clear();
-		SetStatic(typeof(PlayerPrefs), "data", null);
-		StringWriter output = new StringWriter();
-		TextWriter console = Console.Out;
-		Console.SetOut(output);
-		try { Program.Register(); Player.Run("Main", new Steps(steps)); }
-		finally { Console.SetOut(console); table.Clear(); }
-		return output.ToString();
+		UnityEngine.SceneManagement.SceneManager.Register("Main", MainScene.Create);
+		return global::InProcess.Run("Main", steps);
 	}
 
 	// A data folder whose saved PlayerData holds these JSON fields (the rest take their defaults).

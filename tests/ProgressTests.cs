@@ -143,7 +143,7 @@ public class ProgressTests
 		Assert.Equal("", (string)saved.dailyRewarded[1]);
 		Run second = Run.Scene("Main", "wait 2\nclick dailyRewardUI/adsButton\nwait 8\n", Prefs(d => { d.coin = 60; d.firstPlayedDate = Ago(49); d.dailyRewarded[0] = Ago(25); }));
 		saved = Saved(second);
-		Assert.Equal(60 + 100 + 150, saved.coin);
+		Assert.Equal(60 + 100 + 150 + 150, saved.coin);
 		Assert.NotEqual("", (string)saved.dailyRewarded[1]);
 	}
 
@@ -190,27 +190,13 @@ public class ProgressTests
 	}
 
 	// Feeds the player commands, running each action when its turn comes.
-	class Steps : TextReader
-	{
-		readonly Queue<object> steps;
-		public Steps(params object[] s) { steps = new Queue<object>(s); }
-		public override string ReadLine()
-		{
-			while (steps.Count > 0 && steps.Peek() is Action a) { steps.Dequeue(); a(); }
-			return steps.Count > 0 ? (string)steps.Dequeue() : null;
-		}
-	}
-
 	// A raised score unlocks the first locked bar whose score it reaches (one per raise), with a popup that pauses the game: use selects it, close keeps the old bar.
 	[Fact]
 	public void ReachingABarsScoreUnlocksIt()
 	{
-		Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", Directory.CreateTempSubdirectory("game-").FullName);
-		typeof(PlayerPrefs).GetField("data", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
-		((System.Collections.IDictionary)typeof(Messenger).GetField("eventTable", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
 		SceneManager.Register("Main", MainScene.Create);
 		GameController gc = null;
-		Player.Run("Main", new Steps("wait 1", (Action)(() =>
+		InProcess.Run("Main", "wait 1", (Action)(() =>
 		{
 			gc = GameController.Instance;
 			gc.Score = 49;
@@ -232,6 +218,6 @@ public class ProgressTests
 			Assert.Equal(1, gc.Data.currentBarIndex);
 			Assert.False(gc.ui.labUI.barSelector.barItems[2].locked.gameObject.activeSelf);
 			Assert.False(gc.ui.barUnlockUI.Visible);
-		})));
+		}));
 	}
 }

@@ -44,3 +44,45 @@ public class Run
 		}
 	}
 }
+
+// Runs a scene in this process, for what only tests may set: a fresh persistentDataPath, and the static
+// state that a new process starts without (the message table, the prefs cache, the store) cleared.
+public static class InProcess
+{
+	class Steps : TextReader
+	{
+		readonly System.Collections.Generic.IEnumerator<object> steps;
+		public Steps(System.Collections.Generic.IEnumerable<object> s) { steps = s.GetEnumerator(); }
+		public override string ReadLine()
+		{
+			while (steps.MoveNext())
+			{
+				if (steps.Current is Action a) a();
+				else return (string)steps.Current;
+			}
+			return null;
+		}
+	}
+
+	static void SetStatic(Type t, string field, object value) { t.GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, value); }
+
+	// What the current run prints.
+	public static StringWriter Log;
+
+	// Steps are command lines, and actions run between them; returns what the run printed.
+	public static string Run(string scene, System.Collections.Generic.IEnumerable<object> steps)
+	{
+		Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", Directory.CreateTempSubdirectory("game-").FullName);
+		((System.Collections.IDictionary)typeof(Messenger).GetField("eventTable", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
+		SetStatic(typeof(UnityEngine.PlayerPrefs), "data", null);
+		SetStatic(typeof(PurchaseManager), "m_StoreController", null);
+		SetStatic(typeof(PurchaseManager), "m_StoreExtensionProvider", null);
+		TextWriter output = Console.Out, errors = Console.Error;
+		Console.SetOut(Log = new StringWriter());
+		Console.SetError(Log);
+		try { UnityEngine.Player.Run(scene, new Steps(steps)); }
+		finally { Console.SetOut(output); Console.SetError(errors); }
+		return Log.ToString();
+	}
+	public static string Run(string scene, params object[] steps) { return Run(scene, (System.Collections.Generic.IEnumerable<object>)steps); }
+}

@@ -14,13 +14,6 @@ using Xunit;
 public class SystemTests
 {
 	// Feeds Player.Run the commands an iterator yields; the code between two yields checks the game.
-	class Steps : TextReader
-	{
-		readonly IEnumerator<string> e;
-		public Steps(IEnumerable<string> steps) { e = steps.GetEnumerator(); }
-		public override string ReadLine() { return e.MoveNext() ? e.Current : null; }
-	}
-
 	// A receipt server on this machine: answers each POST with the next (status, body), keeps the forms.
 	class Verifier : IDisposable
 	{
@@ -67,12 +60,12 @@ public class SystemTests
 
 	static int Count(string text, string part) { return text.Split(part).Length - 1; }
 
-	// Runs in-process code with the game's log (standard output and error) kept in log.
-	static StringWriter log;
+	// Runs in-process code with the game's log (standard output and error) captured.
 	static string Capture(Action run)
 	{
 		TextWriter output = Console.Out, errors = Console.Error;
-		Console.SetOut(log = new StringWriter());
+		StringWriter log = new StringWriter();
+		Console.SetOut(log);
 		Console.SetError(log);
 		try { run(); }
 		finally { Console.SetOut(output); Console.SetError(errors); }
@@ -271,7 +264,7 @@ show
 			quality = Build.Add<QualityManager>((Transform)null, "Quality");
 			quality.qualityDatas = new[] { GameQuality.Best, GameQuality.Low }.Select(q => Build.Asset<QualityDataBase>(q.ToString(), d => { d.quality = q; d.resolution = q == GameQuality.Low ? 1280 : 2400; d.forceResolution = true; })).ToArray();
 		});
-		string text = Capture(() => Player.Run("CameraTest", new Steps(CameraSteps(() => new[] { camera, fitted }, () => quality))));
+		string text = InProcess.Run("CameraTest", CameraSteps(() => new[] { camera, fitted }, () => quality));
 		Assert.Contains("[QualityManager] Screen resolution changed to 720x1280", text);
 		Assert.Contains("[QualityManager] Screen resolution changed to 1080x1920", text);
 		Assert.DoesNotContain("Exception", text);
@@ -366,7 +359,6 @@ show
 		using (Verifier verifier = new Verifier())
 			try
 			{
-				Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", Directory.CreateTempSubdirectory("game-").FullName);
 				paid.SetValue(null, true);
 				SceneManager.Register("PaidMain", () =>
 				{
@@ -375,7 +367,7 @@ show
 					pm.remoteValidationAndroid = true;
 					pm.verifyUrlAndroid = verifier.Url;
 				});
-				text = Capture(() => Player.Run("PaidMain", new Steps(Paid(verifier))));
+				text = InProcess.Run("PaidMain", Paid(verifier));
 			}
 			finally { paid.SetValue(null, false); }
 		Assert.DoesNotContain("Exception", text);
@@ -399,7 +391,7 @@ show
 		yield return "click homeUI/buttonHolder/settingButton";
 		Assert.False(h.hapticButton.gameObject.activeSelf);
 		gc.purchaseManager.RestorePurchases();
-		Assert.Contains("RestorePurchases FAIL. Not supported on this platform. Current = Android", log.ToString());
+		Assert.Contains("RestorePurchases FAIL. Not supported on this platform. Current = Android", InProcess.Log.ToString());
 
 		// Job 19: a language change refreshes texts and fonts, the title follows; an empty text falls back to English.
 		TMPro.TextMeshProUGUI label = gc.ui.homeUI.playButton.GetComponentInChildren<TMPro.TextMeshProUGUI>();
@@ -423,7 +415,7 @@ show
 		Assert.Contains("productId=snakebs_noads", verifier.Forms[0]);
 		Assert.Contains("receipt={\"data\":{", verifier.Forms[0]);
 		Assert.True((bool)gc.Data.noads);
-		Assert.Contains("[Heyzap] HZBannerAd.Destroy()", log.ToString());
+		Assert.Contains("[Heyzap] HZBannerAd.Destroy()", InProcess.Log.ToString());
 
 		// The receipt server fails, then refuses the receipt: no coins either time, and the game goes on.
 		verifier.Answers.Enqueue((500, "down"));
@@ -432,8 +424,8 @@ show
 			yield return s;
 		Assert.Equal(3, verifier.Forms.Count);
 		Assert.Equal(0, gc.Coin);
-		Assert.Contains("OnVerifyError : 4000 >> can't connect host.", log.ToString());
-		Assert.Contains("OnVerifyError : 21003 >> not authentic", log.ToString());
+		Assert.Contains("OnVerifyError : 4000 >> can't connect host.", InProcess.Log.ToString());
+		Assert.Contains("OnVerifyError : 21003 >> not authentic", InProcess.Log.ToString());
 
 		// Without remote validation: a coin pack and a snake pack.
 		gc.purchaseManager.remoteValidationAndroid = false;
