@@ -288,7 +288,7 @@ namespace UnityEngine
 
 		static void RunStarts()
 		{
-			foreach (MonoBehaviour mb in Running().OrderBy(m => m.GetType().GetCustomAttribute<DefaultExecutionOrder>()?.order ?? 0).ToList())
+			foreach (MonoBehaviour mb in Running().Where(m => !m.started).OrderBy(m => m.GetType().GetCustomAttribute<DefaultExecutionOrder>()?.order ?? 0).ToList())
 				if (!mb.started && mb.isActiveAndEnabled) { mb.started = true; Send(mb, "Start"); }
 		}
 
