@@ -4,13 +4,12 @@ using Xunit;
 
 public class EditorPromoTests
 {
-	static int Count(string s, string part) { return Regex.Matches(s, Regex.Escape(part)).Count; }
 
 	// The output of each show (the texts it prints and the calls since), the click sounds counted apart.
 	static string[] Shows(Run r, out int clicks)
 	{
 		string o = r.Out.Replace("\r", "");
-		clicks = Count(o, "[Audio] Click\n");
+		clicks = Run.Count(o, "[Audio] Click\n");
 		return Regex.Split(o.Replace("[Audio] Click\n", ""), "(?=Canvas/StageEditor/currentStageText)");
 	}
 
@@ -56,7 +55,7 @@ public class EditorPromoTests
 			"click remove window-video\nclick open App Url\nclick icon-title report\nwait 0.04\n");
 		string o = r.Out.Replace("\r", "");
 		Assert.Contains("[promo] _initPromoWithDebug(True)\n[promo] _presentPromoImageVideo()\nimage video load success\n", o);
-		Assert.Equal(2, Count(o, "[PromoteHTManager] Content : https://promo-img.example/2017/10/17/u217d305d0d7057fu.png&11111111111"));
+		Assert.Equal(2, Run.Count(o, "[PromoteHTManager] Content : https://promo-img.example/2017/10/17/u217d305d0d7057fu.png&11111111111"));
 		Assert.Contains("> 2 objects match IconTitle(Clone)", o);
 		Assert.Contains("> no object matches IconTitle(Clone)", o);
 		Assert.Contains("[promo] _showWindowVideoViewWithOrigin_X(100, 100, 80, 120, 0.348889)\nwindow video load success\n" +
@@ -70,7 +69,7 @@ public class EditorPromoTests
 	public void PromoFailsBeforeInitAndRemoveWithoutCopies()
 	{
 		Run r = Run.Scene("PromoDemo", "wait 0.04\nclick show window-video\nclick icon-title report\nclick remove icon-title\nwait 0.04\n");
-		Assert.Equal(2, Count(r.Out, "promo failed\npromo not initialized"));
+		Assert.Equal(2, Run.Count(r.Out, "promo failed\npromo not initialized"));
 		Assert.Contains("objList is null!!!", r.Out);
 		Assert.DoesNotContain("load success", r.Out);
 		Assert.DoesNotContain("adcontentCellBack", r.Prefs);

@@ -19,18 +19,8 @@ public class PlayTests
 		return global::InProcess.Run("Main", steps);
 	}
 
-	// A data folder whose saved PlayerData holds these JSON fields (the rest take their defaults).
-	static string Saved(string fields)
-	{
-		string d = Directory.CreateTempSubdirectory("game-").FullName;
-		File.WriteAllText(Path.Combine(d, "prefs.json"), System.Text.Json.JsonSerializer.Serialize(new { PlayerData = "{" + fields + "}" }));
-		return d;
-	}
-
 	// The output cut at each "mark" line of the script (an unknown command, echoed by the player).
 	static string[] Parts(Run r) { return r.Out.Split("> unknown command: mark"); }
-
-	static int Count(string text, string part) { return text.Split(part).Length - 1; }
 
 	// The block lives in the order `show` prints them.
 	static string LivesOf(string part) { return string.Join(",", Regex.Matches(part, @"lifeText = (\d+)").Select(m => m.Groups[1].Value)); }
@@ -67,12 +57,12 @@ public class PlayTests
 	public void NormalPlayCountsLaunchesAndTheBarFollowsTheDrag()
 	{
 		Run r = Run.Scene("Loader", "wait 5\nclick playButton\nclick playButton\nwait 1\nshow\nwait 3\nshow\nclick quickHand\nclick shootModeButton\nwait 0.1\n"
-			+ "press 540 400\ndrag 340 400\nrelease\nwait 2\nshow\n", Saved("\"coin\":100"));
+			+ "press 540 400\ndrag 340 400\nrelease\nwait 2\nshow\n", Run.With(d => d.coin = 100));
 		Assert.Contains("> click playButton refused: blocked by Canvas/UI", r.Out);
 		Assert.Contains("playUI/count = 3", r.Out);
 		Assert.Contains("Bar/Snake(Clone)/levelText = 1", r.Out);
 		Assert.Contains("\nSnake(Clone)/levelText = 1", r.Out);
-		Assert.Equal(3, Count(r.Out.Substring(0, r.Out.IndexOf("[Audio] Shoot")), "[Audio] Count"));
+		Assert.Equal(3, Run.Count(r.Out.Substring(0, r.Out.IndexOf("[Audio] Shoot")), "[Audio] Count"));
 		Assert.Contains("playUI/coins = 70", r.Out);
 		Assert.Equal("2,1,1,3,3,2", LivesOf(r.Out.Substring(r.Out.LastIndexOf("[Audio] Item"))));
 	}
@@ -87,8 +77,8 @@ public class PlayTests
 		string[] p = Parts(r);
 		Assert.Contains("[Audio] Brick\nCanvas/UI/playUI/score = 1", p[0]);
 		Assert.Contains("[Audio] Brick\n[Audio] Item", p[0]);
-		Assert.Equal(5, Count(p[0], "lifeText"));
-		Assert.Equal(6, Count(p[1], "lifeText"));
+		Assert.Equal(5, Run.Count(p[0], "lifeText"));
+		Assert.Equal(6, Run.Count(p[1], "lifeText"));
 		Assert.Contains("playUI/score = 2", p[1]);
 		Assert.Contains("[Audio] Die", p[2]);
 		Assert.Contains("continueUI/continueButton/count =", p[2]);
@@ -101,7 +91,7 @@ public class PlayTests
 		string restart = Close + "click restartButton\nwait 4.5\n";
 		Run r = Run.Scene("Main", Play + "hit Snake(Clone) StoneBlock(Clone)#0\nwait 1\nhit Snake(Clone) StoneBlock(Clone)#0\nmark\n" + restart
 			+ "show\nhit Snake(Clone) BlockHolder/Upgrade(Clone)\nwait 1\nshow\nhit SnakePart(Clone) Bar\n" + restart + "hit Snake(Clone) BlockHolder/Coin(Clone)#0\nshow\n",
-			Saved("\"noads\":{\"value\":true}"));
+			Run.With(d => d.noads = true));
 		string[] p = Parts(r);
 		Assert.DoesNotContain("[Audio] Brick", p[0]);
 		Assert.DoesNotContain("no object matches", p[0]);
@@ -121,7 +111,7 @@ public class PlayTests
 	{
 		Run r = Run.Scene("Main", Play + "press 540 400\ndrag 1540 400\nrelease\nclick quickHand\nclick feverModeButton\nwait 0.2\nhit Snake(Clone) OctaBlock(Clone)\nwait 0.1\nmark\n"
 			+ "wait 15.5\nhit Snake(Clone) BlockHolder/Block(Clone)#0\nwait 0.5\nshow\nmark\nclick quickHand\nclick shootModeButton\nwait 0.1\npress 540 400\ndrag 240 400\nrelease\nwait 2.1\nshow\nmark\n"
-			+ Die + "click continueButton\nwait 11\nshow\n", Saved("\"coin\":200"));
+			+ Die + "click continueButton\nwait 11\nshow\n", Run.With(d => d.coin = 200));
 		string[] p = Parts(r);
 		Assert.Contains("[Audio] Brick\n", p[0]);
 		Assert.DoesNotContain("[Audio] Brick", p[1]);
@@ -137,10 +127,10 @@ public class PlayTests
 	public void WideBarCollectsTheOctaBlocksItem()
 	{
 		string hit = "hit Snake(Clone) OctaBlock(Clone)\n";
-		Run r = Run.Scene("Main", Play + "click quickHand\nclick barModeButton\nwait 0.5\npress 540 400\ndrag 640 400\nrelease\n" + hit + hit + hit + "wait 4\n", Saved("\"coin\":30"));
+		Run r = Run.Scene("Main", Play + "click quickHand\nclick barModeButton\nwait 0.5\npress 540 400\ndrag 640 400\nrelease\n" + hit + hit + hit + "wait 4\n", Run.With(d => d.coin = 30));
 		Assert.Contains("QuickItem:Bar", r.Out);
 		Assert.Contains("[Audio] Brick", r.Out);
-		Assert.Equal(2, Count(r.Out, "[Audio] Item"));
+		Assert.Equal(2, Run.Count(r.Out, "[Audio] Item"));
 	}
 
 	// Job 6: the hand opens the quick item panel and pauses the game (no row scrolls in); the first item is paid with 30 coins,
@@ -148,14 +138,14 @@ public class PlayTests
 	[Fact]
 	public void QuickItemsPauseAndArePaidWithCoinsOrAnAd()
 	{
-		Run r = Run.Scene("Main", Play + "click quickHand\nwait 12\nshow\nmark\nclick barModeButton\nwait 0.5\nclick quickHand\nclick snakeItemButton\nwait 7\nshow\n", Saved("\"coin\":30"));
+		Run r = Run.Scene("Main", Play + "click quickHand\nwait 12\nshow\nmark\nclick barModeButton\nwait 0.5\nclick quickHand\nclick snakeItemButton\nwait 7\nshow\n", Run.With(d => d.coin = 30));
 		string[] p = Parts(r);
-		Assert.Equal(6, Count(p[0], "lifeText"));
+		Assert.Equal(6, Run.Count(p[0], "lifeText"));
 		Assert.Contains("quickItemUI/barModeButton/coinText = 30", p[0]);
 		Assert.Contains("NewResourceEvent(Sink, Coin, 30, QuickItem, Bar)", p[1]);
 		Assert.Contains("playUI/coins = 0", p[1]);
 		Assert.Contains("ADS:QuickItemAds", p[1]);
-		Assert.Equal(2, Count(p[1], "\nSnake(Clone)/levelText = 1"));
+		Assert.Equal(2, Run.Count(p[1], "\nSnake(Clone)/levelText = 1"));
 	}
 
 	// Job 7 (a tier 4 skin starts at level 5): the dead zone kills, the continue offer counts down, the ad continues at level 5;
@@ -163,7 +153,7 @@ public class PlayTests
 	[Fact]
 	public void DeathOffersOneContinueByAdAtTheLastLevel()
 	{
-		Run r = Run.Scene("Main", Play + "show\n" + Die + "wait 1\nshow\nclick continueButton\nwait 7\nshow\nmark\nwait 4\n" + Die + "wait 1\nshow\n", Saved("\"currentSkin\":\"Pack0\""));
+		Run r = Run.Scene("Main", Play + "show\n" + Die + "wait 1\nshow\nclick continueButton\nwait 7\nshow\nmark\nwait 4\n" + Die + "wait 1\nshow\n", Run.With(d => d.currentSkin = "Pack0"));
 		string[] p = Parts(r);
 		Assert.Contains("\nSnake(Clone)/levelText = 5", p[0]);
 		Assert.Contains("[Audio] Die", p[0]);
@@ -205,15 +195,15 @@ public class PlayTests
 		string cycle = Close + "click restartButton\nwait 4.5\n";
 		Run r = Run.Scene("Main", Play + cycle + cycle + "hit Snake(Clone) BlockHolder/Coin(Clone)#0\nshow\n" + cycle + cycle + cycle + Close);
 		Assert.Contains("playUI/coins = 2", r.Out);
-		Assert.Equal(1, Count(r.Out, "[ADSManager] Show intestitials."));
-		Assert.Equal(6, Count(r.Out.Substring(0, r.Out.IndexOf("[ADSManager] Show intestitials.")), "PlayTime"));
+		Assert.Equal(1, Run.Count(r.Out, "[ADSManager] Show intestitials."));
+		Assert.Equal(6, Run.Count(r.Out.Substring(0, r.Out.IndexOf("[ADSManager] Show intestitials.")), "PlayTime"));
 	}
 
 	// Rules (a tier 2 skin starts at level 3): a block of life 4 keeps 1 (one hit, then level-1 more), a block of life 1 breaks at once.
 	[Fact]
 	public void BlockLifeAgainstSnakeLevel()
 	{
-		Run r = Run.Scene("Main", Play + "show\nmark\nhit Snake(Clone) BlockHolder/Block(Clone)#0\nwait 1\nshow\nmark\nhit Snake(Clone) BlockHolder/Block(Clone)#0\nwait 1\nshow\n", Saved("\"currentSkin\":\"Skin16\""));
+		Run r = Run.Scene("Main", Play + "show\nmark\nhit Snake(Clone) BlockHolder/Block(Clone)#0\nwait 1\nshow\nmark\nhit Snake(Clone) BlockHolder/Block(Clone)#0\nwait 1\nshow\n", Run.With(d => d.currentSkin = "Skin16"));
 		string[] p = Parts(r);
 		Assert.Contains("playUI/level = <size='50'><b>X</b></size>3", p[0]);
 		Assert.Equal("4,3,5,7,6,4", LivesOf(p[0]));

@@ -9,18 +9,6 @@ using Xunit;
 
 public class ProgressTests
 {
-	// A data folder whose prefs hold the given player data, as a player who has played before.
-	static string Prefs(Action<PlayerData> set)
-	{
-		PlayerData d = new PlayerData();
-		set(d);
-		string dir = Directory.CreateTempSubdirectory("game-").FullName;
-		File.WriteAllText(Path.Combine(dir, "prefs.json"), new JsonObject { ["PlayerData"] = JsonUtility.ToJson(d) }.ToJsonString());
-		return dir;
-	}
-
-	static PlayerData Saved(Run r) { return JsonUtility.FromJson<PlayerData>(JsonNode.Parse(r.Prefs)["PlayerData"].GetValue<string>()); }
-
 	static string Ago(double hours) { return DateTime.Now.AddHours(-hours).ToString(); }
 
 	static string Repeat(string lines, int n) { return string.Concat(Enumerable.Repeat(lines, n)); }
@@ -35,7 +23,7 @@ public class ProgressTests
 			+ Repeat("wait 2\nhit Snake(Clone) BlockHolder/Upgrade(Clone)#0\n", 25) + "wait 5\nshow\n"
 			+ "click resultUI/playButton\nwait 2\nshow\nwait 4\nhit Snake(Clone) Deadzone\nwait 2\nclick continueUI/closeButton\nwait 3\nshow\n"
 			+ "click resultUI/restartButton\nwait 2\nshow\nwait 3\nhit Snake(Clone) Deadzone\nwait 2\nclick continueUI/closeButton\nwait 3\n"
-			+ "click resultUI/backButton\nwait 2\nshow\n", Prefs(d => d.challengeUnlocked = true));
+			+ "click resultUI/backButton\nwait 2\nshow\n", Run.With(d => d.challengeUnlocked = true));
 		Assert.Contains("playUI/challengeScore = 1/5", r.Out);
 		Assert.Contains("playUI/goal = GOAL : <sprite=1> x5", r.Out);
 		Assert.Contains("resultUI/successText", r.Out);
@@ -43,7 +31,7 @@ public class ProgressTests
 		Assert.Contains("resultUI/failedText", r.Out);
 		Assert.Equal(2, r.Out.Split("playUI/goal = GOAL : <sprite=1> x8").Length - 1);
 		Assert.Contains("challengeUI/stageText = 1/10", r.Out);
-		PlayerData saved = Saved(r);
+		PlayerData saved = r.Saved;
 		Assert.Equal(1, (int)saved.challengeCleared);
 		Assert.Equal(80, saved.coin);
 	}
@@ -53,7 +41,7 @@ public class ProgressTests
 	public void OnlyTheActiveChallengeStarts()
 	{
 		Run r = Run.Scene("Main", "wait 2\nclick homeUI/challengeButton\nwait 1\nshow\nclick ChallengeItem(Clone)#0\nclick ChallengeItem(Clone)#2\nwait 1\n"
-			+ "click ChallengeItem(Clone)#1\nwait 2\nshow\n", Prefs(d => { d.challengeUnlocked = true; d.challengeCleared = 1; }));
+			+ "click ChallengeItem(Clone)#1\nwait 2\nshow\n", Run.With(d => { d.challengeUnlocked = true; d.challengeCleared = 1; }));
 		Assert.Equal(3, r.Out.Split("extraBonus/extraBonusText = +<sprite=2> 30").Length - 1);
 		Assert.Single(r.Out.Split("playUI/stage = ").Skip(1));
 		Assert.Contains("Stage</font> 2", r.Out);
@@ -68,13 +56,13 @@ public class ProgressTests
 		Run r = Run.Scene("Main", "wait 2\nclick homeUI/buttonHolder/shopButton\nwait 1\nshow\nclick SkinItem(Clone)#1\nwait 1\n"
 			+ "click buyButton/button\nwait 3\nclick skinPopupUI/closeButton\nwait 1\nclick buyButton/button\nwait 1\nclick adsButton/button\nwait 7.5\n"
 			+ "click specialButton\nwait 1\nshow\nclick shopUI/backButton\nwait 1\n",
-			Prefs(d => { d.coin = 210; d.unlockedSkins[0].ids.Add("Skin3"); }));
+			Run.With(d => { d.coin = 210; d.unlockedSkins[0].ids.Add("Skin3"); }));
 		Assert.Contains("shopUI/buyButton/text = 200", r.Out);
 		Assert.Contains("NewResourceEvent(Sink, Coin, 200, Skin, Skin)", r.Out);
 		Assert.Single(r.Out.Split("[Audio] Beep").Skip(1));
 		Assert.Contains("special/coinButton0/coinText = + 500", r.Out);
 		Assert.DoesNotContain("buyButton/text", r.Out.Substring(r.Out.LastIndexOf("coinButton0")));
-		PlayerData saved = Saved(r);
+		PlayerData saved = r.Saved;
 		Assert.Equal(30, saved.coin);
 		Assert.Equal("Skin3", saved.currentSkin);
 		Assert.Equal(3, saved.unlockedSkins[0].ids.Count);
@@ -87,11 +75,11 @@ public class ProgressTests
 	{
 		string swipe = "press 800 1000\ndrag 200 1000\nrelease\nwait 1\nshow\n";
 		Run r = Run.Scene("Main", "wait 2\nclick homeUI/buttonHolder/shopButton\nwait 1\n" + swipe + "click buyButton/button\nwait 3\nclick skinPopupUI/useButton\nwait 1\n"
-			+ swipe + "click buyButton/button\nwait 3\nclick skinPopupUI/closeButton\nwait 1\n" + swipe, Prefs(d => d.coin = 700));
+			+ swipe + "click buyButton/button\nwait 3\nclick skinPopupUI/closeButton\nwait 1\n" + swipe, Run.With(d => d.coin = 700));
 		Assert.Contains("shopUI/buyButton/text = 300", r.Out);
 		Assert.Contains("shopUI/buyButton/text = 400", r.Out);
 		Assert.DoesNotContain("buyButton/text", r.Out.Substring(r.Out.LastIndexOf("[Audio] Swipe")));
-		PlayerData saved = Saved(r);
+		PlayerData saved = r.Saved;
 		Assert.Equal(0, saved.coin);
 		Assert.Contains(saved.currentSkin, Tier(1));
 		Assert.Equal(new[] { saved.currentSkin }, saved.unlockedSkins[1].ids);
@@ -104,13 +92,13 @@ public class ProgressTests
 	{
 		Run r = Run.Scene("Main", "wait 2\nclick homeUI/labButton\nwait 1\nclick BarItem(Clone)#1\nclick BarItem(Clone)#2\n"
 			+ "click sizeUpgradeButton/button\nwait 4.5\nclick missileUpgradeButton/button\nwait 4.5\nclick missileUpgradeButton/button\nwait 4.5\n"
-			+ "click sizeUpgradeButton/button\nwait 1\nshow\n", Prefs(d => { d.coin = 250; d.barUnlocked[2] = true; }));
+			+ "click sizeUpgradeButton/button\nwait 1\nshow\n", Run.With(d => { d.coin = 250; d.barUnlocked[2] = true; }));
 		Assert.Equal(3, r.Out.Split("[Audio] Upgrade").Length - 1);
 		Assert.Single(r.Out.Split("[Audio] Beep").Skip(1));
 		Assert.Contains("sizeUpgradeButton/currentText = 104", r.Out);
 		Assert.Contains("sizeUpgradeButton/priceText = 150", r.Out);
 		Assert.Contains("missileUpgradeButton/currentText = 42", r.Out);
-		PlayerData saved = Saved(r);
+		PlayerData saved = r.Saved;
 		Assert.Equal(50, saved.coin);
 		Assert.Equal(1, saved.barLevel);
 		Assert.Equal(1.04f, (float)saved.barSize, 3);
@@ -124,25 +112,25 @@ public class ProgressTests
 	public void UpgradePricesFollowTheLevel()
 	{
 		Run r = Run.Scene("Main", "wait 2\nclick homeUI/labButton\nwait 1\nshow\nclick sizeUpgradeButton/button\nclick missileUpgradeButton/button\nwait 4.5\nshow\n",
-			Prefs(d => { d.coin = 1000; d.barLevel = 11; d.missileLevel = 3; }));
+			Run.With(d => { d.coin = 1000; d.barLevel = 11; d.missileLevel = 3; }));
 		Assert.Contains("click sizeUpgradeButton/button refused: not interactable", r.Out);
 		Assert.Contains("sizeUpgradeButton/priceText = 650", r.Out);
 		Assert.Contains("missileUpgradeButton/priceText = 300", r.Out);
 		Assert.Contains("missileUpgradeButton/priceText = 400", r.Out);
-		Assert.Equal(700, Saved(r).coin);
+		Assert.Equal(700, r.Saved.coin);
 	}
 
 	// Job 12: day 1 is due 24 h after the first play and gives its coins; day 2, 24 h later, gives coins and the bonus through an ad.
 	[Fact]
 	public void DailyRewardGivesCoinsThenCoinsAndBonusByAd()
 	{
-		Run first = Run.Scene("Main", "wait 2\nshow\nclick dailyRewardUI/closeButton\nwait 1\n", Prefs(d => { d.firstPlayedDate = Ago(25); d.coin = 10; }));
+		Run first = Run.Scene("Main", "wait 2\nshow\nclick dailyRewardUI/closeButton\nwait 1\n", Run.With(d => { d.firstPlayedDate = Ago(25); d.coin = 10; }));
 		Assert.Contains("dailyRewardUI/holder/Reward0/rewardText = 50", first.Out);
-		PlayerData saved = Saved(first);
+		PlayerData saved = first.Saved;
 		Assert.Equal(60, saved.coin);
 		Assert.Equal("", (string)saved.dailyRewarded[1]);
-		Run second = Run.Scene("Main", "wait 2\nclick dailyRewardUI/adsButton\nwait 8\n", Prefs(d => { d.coin = 60; d.firstPlayedDate = Ago(49); d.dailyRewarded[0] = Ago(25); }));
-		saved = Saved(second);
+		Run second = Run.Scene("Main", "wait 2\nclick dailyRewardUI/adsButton\nwait 8\n", Run.With(d => { d.coin = 60; d.firstPlayedDate = Ago(49); d.dailyRewarded[0] = Ago(25); }));
+		saved = second.Saved;
 		Assert.Equal(60 + 100 + 150 + 150, saved.coin);
 		Assert.NotEqual("", (string)saved.dailyRewarded[1]);
 	}
@@ -151,14 +139,14 @@ public class ProgressTests
 	[Fact]
 	public void DayFiveSkinIsSavedInItsTier()
 	{
-		Run r = Run.Scene("Main", "wait 4.5\nshow\nclick skinPopupUI/useButton\nwait 1\n", Prefs(d =>
+		Run r = Run.Scene("Main", "wait 4.5\nshow\nclick skinPopupUI/useButton\nwait 1\n", Run.With(d =>
 		{
 			d.firstPlayedDate = Ago(121);
 			for (int i = 0; i < 4; i++) d.dailyRewarded[i] = Ago(97 - 24 * i);
 			d.unlockedSkins[0].ids = Tier(0);
 		}));
 		Assert.DoesNotContain("dailyRewardUI/adsButton", r.Out);
-		PlayerData saved = Saved(r);
+		PlayerData saved = r.Saved;
 		Assert.Equal(16, saved.unlockedSkins[0].ids.Count);
 		Assert.Contains(Assert.Single(saved.unlockedSkins[1].ids), Tier(1));
 		Assert.Equal(saved.unlockedSkins[1].ids[0], saved.currentSkin);
@@ -169,11 +157,11 @@ public class ProgressTests
 	public void FreeGiftEveryThreeHours()
 	{
 		Run r = Run.Scene("Main", "wait 2\nshow\nclick homeUI/buttonHolder/freeGiftButton\nwait 1.5\nclick homeUI/buttonHolder/freeGiftButton\nwait 1\nshow\n",
-			Prefs(d => { d.coin = 10; d.freeGiftTime = Ago(3.02); }));
+			Run.With(d => { d.coin = 10; d.freeGiftTime = Ago(3.02); }));
 		Assert.Contains("freeGiftButton/timeText = \n", r.Out);
 		Assert.Contains("NewResourceEvent(Source, Coin, 50, FreeGift, Coin)", r.Out);
 		Assert.Contains("freeGiftButton/timeText = 02:59:5", r.Out);
-		Assert.Equal(60, Saved(r).coin);
+		Assert.Equal(60, r.Saved.coin);
 	}
 
 	// Before their 24 h and 3 h are up, neither the next daily reward nor the gift is given; the gift shows the time left.
@@ -181,10 +169,10 @@ public class ProgressTests
 	public void RewardsWaitForTheirTime()
 	{
 		Run r = Run.Scene("Main", "wait 2\nshow\nclick homeUI/buttonHolder/freeGiftButton\nwait 1.5\n",
-			Prefs(d => { d.firstPlayedDate = Ago(50); d.dailyRewarded[0] = Ago(23); d.freeGiftTime = Ago(2); }));
+			Run.With(d => { d.firstPlayedDate = Ago(50); d.dailyRewarded[0] = Ago(23); d.freeGiftTime = Ago(2); }));
 		Assert.DoesNotContain("dailyRewardUI", r.Out);
 		Assert.Contains("freeGiftButton/timeText = 00:59:5", r.Out);
-		PlayerData saved = Saved(r);
+		PlayerData saved = r.Saved;
 		Assert.Equal(0, saved.coin);
 		Assert.Equal("", (string)saved.dailyRewarded[1]);
 	}

@@ -11,6 +11,20 @@ public class Run
 {
 	public string Out, Err, Data;
 	public string Prefs { get { string p = Path.Combine(Data, "prefs.json"); return File.Exists(p) ? File.ReadAllText(p) : ""; } }
+	// The player data the run saved.
+	public PlayerData Saved { get { return UnityEngine.JsonUtility.FromJson<PlayerData>(System.Text.Json.Nodes.JsonNode.Parse(Prefs)["PlayerData"].GetValue<string>()); } }
+
+	// A data folder whose prefs hold the given player data, as a player who has played before.
+	public static string With(Action<PlayerData> set)
+	{
+		PlayerData d = new PlayerData();
+		set(d);
+		string dir = Directory.CreateTempSubdirectory("game-").FullName;
+		File.WriteAllText(Path.Combine(dir, "prefs.json"), new System.Text.Json.Nodes.JsonObject { ["PlayerData"] = UnityEngine.JsonUtility.ToJson(d) }.ToJsonString());
+		return dir;
+	}
+
+	public static int Count(string text, string part) { return text.Split(part).Length - 1; }
 
 	static string ExampleDll
 	{

@@ -58,8 +58,6 @@ public class SystemTests
 		finally { Environment.SetEnvironmentVariable("LC_ALL", before); }
 	}
 
-	static int Count(string text, string part) { return text.Split(part).Length - 1; }
-
 	// Runs in-process code with the game's log (standard output and error) captured.
 	static string Capture(Action run)
 	{
@@ -101,10 +99,10 @@ click homeUI/infoButton
 ");
 		Assert.Contains("> click homeUI/buttonHolder/facebookButton refused: inactive", r.Out);
 		Assert.Contains("[Application] OpenURL https://weibo.com/", r.Out);
-		Assert.Equal(2, Count(r.Out, "[Audio] Click"));
+		Assert.Equal(2, Run.Count(r.Out, "[Audio] Click"));
 		Assert.Contains("\\u0022sound\\u0022:false", r.Prefs);
-		Assert.Equal(2, Count(r.Out, "[Social] ShowLeaderboardUI(leaderboard_best_score, 0)"));
-		Assert.Equal(2, Count(r.Out, "[Social] Authenticate()"));
+		Assert.Equal(2, Run.Count(r.Out, "[Social] ShowLeaderboardUI(leaderboard_best_score, 0)"));
+		Assert.Equal(2, Run.Count(r.Out, "[Social] Authenticate()"));
 		Assert.True(r.Out.IndexOf("[Social] Authenticate()") < r.Out.IndexOf("ShowLeaderboardUI"));
 		Assert.Contains("OpenURL http://games.example/en/PrivacyPolicy.html\n[Application] OpenURL http://games.example/en/TermsOfService.html\n[Application] OpenURL http://games.example/en/AdvertisingChoices.html", r.Out);
 		Assert.Contains("[Social] SignOut()\n> click infoUI/signoutButton refused: inactive\n[SocialManager] Try to authenticate.", r.Out);
@@ -132,7 +130,7 @@ click playButton
 wait 4
 show
 ");
-		Assert.Equal(3, Count(r.Err, "Product Purhcase Failed., Reason of 'PaymentDeclined'"));
+		Assert.Equal(3, Run.Count(r.Err, "Product Purhcase Failed., Reason of 'PaymentDeclined'"));
 		Assert.Contains("InitiatePurchase(snakebs_noads, unpaid)", r.Out);
 		Assert.Contains("Canvas/UI/playUI/score = 0", r.Out);
 		Assert.Contains("\\u0022snakePack0Purchased\\u0022:{\\u0022value\\u0022:false}", r.Prefs);
@@ -189,8 +187,8 @@ click pauseUI/playButton
 wait 1
 click pauseUI/playButton
 ");
-		Assert.Equal(2, Count(r.Out, "> click pauseUI/playButton refused: inactive"));
-		Assert.Equal(2, Count(r.Out, "[Audio] Click"));
+		Assert.Equal(2, Run.Count(r.Out, "> click pauseUI/playButton refused: inactive"));
+		Assert.Equal(2, Run.Count(r.Out, "[Audio] Click"));
 		Assert.DoesNotContain("Exception", r.Err);
 	}
 
