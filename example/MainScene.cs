@@ -99,7 +99,7 @@ public static class MainScene
 		gc.socialManager.weiboLink = "https://weibo.com/";
 		gc.socialManager.playstoreLink = "https://play.google.com/store/apps/details?id=" + Application.identifier;
 		gc.effectManager = Build.Add<EffectManager>(gc, "EffectManager");
-		gc.effectManager.effectPrefabs = effects.Select(n => Build.Prefab<ParticleSystem>(n)).ToArray();
+		gc.effectManager.effectPrefabs = effects.Select(n => Build.Prefab<ParticleSystem>(n, p => p.SetStopAction(ParticleSystemStopAction.Destroy))).ToArray();
 		gc.shareManager = Build.Add<ShareManager>(gc, "ShareManager");
 		Build.Add<QualityManager>(gc, "QualityManager").qualityDatas = Enum.GetValues(typeof(GameQuality)).Cast<GameQuality>().Select(q =>
 			Build.Asset<QualityDataBase>(q.ToString(), d => { d.quality = q; d.resolution = 1920 - 320 * (int)q; d.forceResolution = q != GameQuality.Best; })).ToArray();

@@ -47,7 +47,7 @@ public class ChallengeUI : UIComponent
 
         stageText.text = GameController.Instance.Data.challengeCleared + "/" + GameController.Instance.challengeData.items.Length;
 
-        snakeDisplayer.Setup(GameController.Instance.challengeData.items[(int)GameController.Instance.Data.challengeCleared].startLevel, GameController.Instance.CurrentSkinData);
+        snakeDisplayer.Setup(GameController.Instance.challengeData.items[Mathf.Min((int)GameController.Instance.Data.challengeCleared, GameController.Instance.challengeData.items.Length - 1)].startLevel, GameController.Instance.CurrentSkinData);
     }
 
     public override void Hide()

@@ -14,5 +14,6 @@ public class OnSkinUnlocked : MonoBehaviour
         GameController.Instance.ui.shopUI.shopCategoryHolder.GetShopCategory(index).UnlockSkin(skinData);
         GameController.Instance.Data.unlockedSkins[index].Add(skinData.id);
         GameController.Instance.dataManager.SavePlayerData();
+        GameController.Instance.ui.shopUI.Setup();
     }
 }

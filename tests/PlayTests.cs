@@ -67,17 +67,18 @@ public class PlayTests
 		Assert.Equal("2,1,1,3,3,2", LivesOf(r.Out.Substring(r.Out.LastIndexOf("[Audio] Item"))));
 	}
 
-	// Job 3: a block breaks (score, brick sound), the octa block takes 3 hits and drops an item that the bar under it collects,
+	// Job 3: a block breaks (score, brick sound, an effect that ends), the octa block takes 3 hits and drops an item that the bar under it collects,
 	// a row scrolls in after 10 s, and a block reaching the floor kills the snake.
 	[Fact]
 	public void BlocksBreakScrollAndKillOnTheFloor()
 	{
 		Run r = Run.Scene("Main", Play + "hit Snake(Clone) BlockHolder/Block(Clone)#1\nwait 0.1\nshow\n"
-			+ "hit Snake(Clone) OctaBlock(Clone)\nhit Snake(Clone) OctaBlock(Clone)\nhit Snake(Clone) OctaBlock(Clone)\nwait 4\nmark\nwait 6\nshow\nmark\nwait 50\nshow\n");
+			+ "hit Snake(Clone) OctaBlock(Clone)\nhit Snake(Clone) OctaBlock(Clone)\nhit Snake(Clone) OctaBlock(Clone)\nwait 4\nhit Snake(Clone) Destroy(Clone)\nmark\nwait 6\nshow\nmark\nwait 50\nshow\n");
 		string[] p = Parts(r);
 		Assert.Contains("[Audio] Brick\nCanvas/UI/playUI/score = 1", p[0]);
 		Assert.Contains("[Audio] Brick\n[Audio] Item", p[0]);
 		Assert.Equal(5, Run.Count(p[0], "lifeText"));
+		Assert.Contains("> no object matches Destroy(Clone)", p[0]);
 		Assert.Equal(6, Run.Count(p[1], "lifeText"));
 		Assert.Contains("playUI/score = 2", p[1]);
 		Assert.Contains("[Audio] Die", p[2]);

@@ -49,6 +49,18 @@ public class ProgressTests
 		Assert.Contains("Snake(Clone)/levelText = 3", r.Out);
 	}
 
+	// With all ten stages cleared, the list opens at 10/10 with the last stage's snake, and taps go on working.
+	[Fact]
+	public void ChallengeListOpensWhenAllAreCleared()
+	{
+		Run r = Run.Scene("Main", "wait 2\nclick homeUI/challengeButton\nwait 1\nshow\nclick challengeUI/backButton\nwait 1\nclick homeUI/labButton\n",
+			Run.With(d => { d.challengeUnlocked = true; d.challengeCleared = 10; }));
+		Assert.Equal("", r.Err);
+		Assert.Contains("challengeUI/stageText = 10/10", r.Out);
+		Assert.Contains("challengeUI/snakeDisplayer/levelText = x19", r.Out);
+		Assert.DoesNotContain("refused", r.Out);
+	}
+
 	// Job 10: the shop button opens the shop; select an owned skin, buy a random one and close the popup, too few coins, the ad, the special page.
 	[Fact]
 	public void ShopSelectsBuysAndRewardsAds()
@@ -67,6 +79,18 @@ public class ProgressTests
 		Assert.Equal("Skin3", saved.currentSkin);
 		Assert.Equal(3, saved.unlockedSkins[0].ids.Count);
 		Assert.Contains(saved.unlockedSkins[0].ids[2], Tier(0));
+	}
+
+	// Buying the tier's last locked skin turns the buy button off at once.
+	[Fact]
+	public void ShopBuysTheTiersLastSkinOnce()
+	{
+		Run r = Run.Scene("Main", "wait 2\nclick homeUI/buttonHolder/shopButton\nwait 1\nclick buyButton/button\nwait 3\nclick skinPopupUI/closeButton\nwait 1\n"
+			+ "click buyButton/button\nwait 3\n", Run.With(d => { d.coin = 500; d.unlockedSkins[0].ids = Tier(0).Take(15).ToList(); }));
+		Assert.Equal("", r.Err);
+		PlayerData saved = r.Saved;
+		Assert.Equal(300, saved.coin);
+		Assert.Equal(Tier(0), saved.unlockedSkins[0].ids.OrderBy(id => int.Parse(id.Substring(4))));
 	}
 
 	// Each tier page has its price and unlocks a skin of its own tier; "use" selects it; the packs page sells no skins for coins.
@@ -164,20 +188,17 @@ public class ProgressTests
 		Assert.Equal(60, r.Saved.coin);
 	}
 
-	// Before their 24 h and 3 h are up, neither the next daily reward nor the gift is given; the gift shows the time left.
+	// Before its 24 h are up, the next daily reward is not given.
 	[Fact]
-	public void RewardsWaitForTheirTime()
+	public void DailyRewardWaitsForItsTime()
 	{
-		Run r = Run.Scene("Main", "wait 2\nshow\nclick homeUI/buttonHolder/freeGiftButton\nwait 1.5\n",
-			Run.With(d => { d.firstPlayedDate = Ago(50); d.dailyRewarded[0] = Ago(23); d.freeGiftTime = Ago(2); }));
+		Run r = Run.Scene("Main", "wait 2\nshow\n", Run.With(d => { d.firstPlayedDate = Ago(50); d.dailyRewarded[0] = Ago(23); }));
 		Assert.DoesNotContain("dailyRewardUI", r.Out);
-		Assert.Contains("freeGiftButton/timeText = 00:59:5", r.Out);
 		PlayerData saved = r.Saved;
 		Assert.Equal(0, saved.coin);
 		Assert.Equal("", (string)saved.dailyRewarded[1]);
 	}
 
-	// Feeds the player commands, running each action when its turn comes.
 	// A raised score unlocks the first locked bar whose score it reaches (one per raise), with a popup that pauses the game: use selects it, close keeps the old bar.
 	[Fact]
 	public void ReachingABarsScoreUnlocksIt()

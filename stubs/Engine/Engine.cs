@@ -50,6 +50,8 @@ namespace UnityEngine
 
 		static void Awaken(Component c)
 		{
+			// A particle system plays when its object starts (play on awake).
+			if (c is ParticleSystem ps && !ps.destroyed && ps.gameObject.activeInHierarchy && !ps.isPlaying) ps.Play();
 			if (!(c is MonoBehaviour mb) || mb.destroyed || !mb.gameObject.activeInHierarchy) return;
 			if (!mb.awoken) { mb.awoken = true; Send(mb, "Awake"); }
 			if (mb.enabled && !mb.onEnabled && mb.gameObject.activeInHierarchy) { mb.onEnabled = true; Send(mb, "OnEnable"); }

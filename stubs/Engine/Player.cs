@@ -46,7 +46,7 @@ namespace UnityEngine
 					if (w[0] == "press") { int button = xy.Length > 2 ? int.Parse(xy[2]) : 0; Input.down[button] = true; Input.held[button] = true; }
 					Frames(1);
 					break;
-				case "release": Input.held[0] = false; Input.up[0] = true; Frames(1); break;
+				case "release": for (int i = 0; i < 3; i++) if (Input.held[i]) { Input.held[i] = false; Input.up[i] = true; } Frames(1); break;
 				case "focus":
 					bool focus = arg == "in";
 					Engine.SendToAll("OnApplicationFocus", focus);
