@@ -19,9 +19,9 @@ namespace DG.Tweening
 {
     public delegate void TweenCallback();
 
-    public enum Ease { Linear, InSine, OutSine, InOutSine, InQuad, OutQuad, InOutQuad, InCubic, OutCubic, InOutCubic, InExpo, OutExpo, InOutExpo, InBack, OutBack, InOutBack, OutElastic, OutBounce }
-    public enum LoopType { Restart, Yoyo, Incremental }
-    public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd }
+    public enum Ease { Linear, InSine, OutSine, InOutSine, InQuad, OutQuad, OutExpo, InBack, OutBack, OutElastic }
+    public enum LoopType { Restart, Yoyo }
+    public enum RotateMode { Fast, LocalAxisAdd }
 
     public abstract class Tween
     {
@@ -121,7 +121,7 @@ namespace DG.Tweening
         internal override void Apply(int loop, float pos)
         {
             float t = duration > 0 ? Eases.Eval(ease, pos / duration) : 1f;
-            setter(lerp(start, end, (loopType == LoopType.Incremental ? loop : 0) + t));
+            setter(lerp(start, end, t));
         }
 
         internal override void Relativize()
@@ -195,7 +195,7 @@ namespace DG.Tweening
 
     static class Eases
     {
-        const float C1 = 1.70158f, C2 = C1 * 1.525f, C3 = C1 + 1f, PI = (float)Math.PI;
+        const float C1 = 1.70158f, C3 = C1 + 1f, PI = (float)Math.PI;
 
         internal static float Eval(Ease e, float t)
         {
@@ -207,28 +207,12 @@ namespace DG.Tweening
                 case Ease.InOutSine: return -(MathF.Cos(PI * t) - 1f) / 2f;
                 case Ease.InQuad: return t * t;
                 case Ease.OutQuad: return 1f - (1f - t) * (1f - t);
-                case Ease.InOutQuad: return t < 0.5f ? 2f * t * t : 1f - MathF.Pow(-2f * t + 2f, 2f) / 2f;
-                case Ease.InCubic: return t * t * t;
-                case Ease.OutCubic: return 1f - MathF.Pow(1f - t, 3f);
-                case Ease.InOutCubic: return t < 0.5f ? 4f * t * t * t : 1f - MathF.Pow(-2f * t + 2f, 3f) / 2f;
-                case Ease.InExpo: return t <= 0f ? 0f : MathF.Pow(2f, 10f * t - 10f);
                 case Ease.OutExpo: return t >= 1f ? 1f : 1f - MathF.Pow(2f, -10f * t);
-                case Ease.InOutExpo:
-                    if (t <= 0f || t >= 1f) return t <= 0f ? 0f : 1f;
-                    return t < 0.5f ? MathF.Pow(2f, 20f * t - 10f) / 2f : (2f - MathF.Pow(2f, -20f * t + 10f)) / 2f;
                 case Ease.InBack: return C3 * t * t * t - C1 * t * t;
                 case Ease.OutBack: return 1f + C3 * MathF.Pow(t - 1f, 3f) + C1 * MathF.Pow(t - 1f, 2f);
-                case Ease.InOutBack:
-                    return t < 0.5f ? MathF.Pow(2f * t, 2f) * ((C2 + 1f) * 2f * t - C2) / 2f
-                        : (MathF.Pow(2f * t - 2f, 2f) * ((C2 + 1f) * (t * 2f - 2f) + C2) + 2f) / 2f;
                 case Ease.OutElastic:
                     if (t <= 0f || t >= 1f) return t <= 0f ? 0f : 1f;
                     return MathF.Pow(2f, -10f * t) * MathF.Sin((t * 10f - 0.75f) * (2f * PI / 3f)) + 1f;
-                case Ease.OutBounce:
-                    if (t < 1f / 2.75f) return 7.5625f * t * t;
-                    if (t < 2f / 2.75f) { t -= 1.5f / 2.75f; return 7.5625f * t * t + 0.75f; }
-                    if (t < 2.5f / 2.75f) { t -= 2.25f / 2.75f; return 7.5625f * t * t + 0.9375f; }
-                    t -= 2.625f / 2.75f; return 7.5625f * t * t + 0.984375f;
             }
             return t;
         }
@@ -267,8 +251,6 @@ namespace DG.Tweening
 
         public static Tweener To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration) => Make(null, getter, setter, endValue, duration, Vals.Lerp, Vals.Add);
         public static Tweener To(DOGetter<int> getter, DOSetter<int> setter, int endValue, float duration) => Make(null, getter, setter, endValue, duration, Vals.Lerp, Vals.Add);
-        public static Tweener To(DOGetter<Vector2> getter, DOSetter<Vector2> setter, Vector2 endValue, float duration) => Make(null, getter, setter, endValue, duration, Vals.Lerp, Vals.Add);
-        public static Tweener To(DOGetter<Vector3> getter, DOSetter<Vector3> setter, Vector3 endValue, float duration) => Make(null, getter, setter, endValue, duration, Vals.Lerp, Vals.Add);
         public static Tweener To(DOGetter<Color> getter, DOSetter<Color> setter, Color endValue, float duration) => Make(null, getter, setter, endValue, duration, Vals.Lerp, Vals.Add);
 
         public static Sequence Sequence()

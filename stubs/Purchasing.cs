@@ -7,11 +7,11 @@ using System.Text.Json;
 
 namespace UnityEngine.Purchasing
 {
-	public enum ProductType { Consumable, NonConsumable }
+	public enum ProductType { NonConsumable }
 
 	public enum PurchaseProcessingResult { Complete }
 
-	public enum PurchaseFailureReason { PaymentDeclined, DuplicateTransaction }
+	public enum PurchaseFailureReason { PaymentDeclined }
 
 	public enum InitializationFailureReason { }
 
@@ -53,8 +53,6 @@ namespace UnityEngine.Purchasing
 	public interface IStoreListener
 	{
 		void OnInitialized (IStoreController controller, IExtensionProvider extensions);
-
-		void OnInitializeFailed (InitializationFailureReason error);
 
 		PurchaseProcessingResult ProcessPurchase (PurchaseEventArgs e);
 

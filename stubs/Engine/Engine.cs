@@ -15,7 +15,6 @@ namespace UnityEngine
 		static readonly HashSet<GameObject> keep = new HashSet<GameObject>();
 		static readonly List<KeyValuePair<float, Action>> timers = new List<KeyValuePair<float, Action>>();
 		internal static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
-		internal static string sceneName = "";
 		internal static Action pendingLoad;
 		internal static bool building, quit;
 		static float fixedSteps;
@@ -206,7 +205,6 @@ namespace UnityEngine
 		{
 			GameObject g = new GameObject(src.name);
 			g.active = src.active;
-			g.tag = src.tag;
 			map[src] = g;
 			map[src.transform] = g.transform;
 			if (parent != null) g.transform.SetParent(parent, false);
@@ -272,7 +270,6 @@ namespace UnityEngine
 			foreach (GameObject g in objects.ToList())
 				if (g.transform.parent == null && !keep.Contains(g) && !g.destroyed) Destroy(g);
 			FlushDestroys();
-			sceneName = name;
 			int first = objects.Count;
 			building = true;
 			try { builder(); }
@@ -349,18 +346,10 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-	public struct Scene
-	{
-		public string name { get; internal set; }
-		public int buildIndex { get; internal set; }
-	}
-
 	public static class SceneManager
 	{
 		// The host registers each scene's builder, which creates the scene's objects as the scene file would.
 		public static void Register(string name, Action builder) { Engine.scenes[name] = builder; }
-		public static Scene GetActiveScene() { return new Scene { name = Engine.sceneName, buildIndex = Engine.scenes.Keys.ToList().IndexOf(Engine.sceneName) }; }
-		public static void LoadScene(string name) { Engine.pendingLoad = () => Engine.LoadScene(name); }
 		public static AsyncOperation LoadSceneAsync(string name)
 		{
 			AsyncOperation op = new AsyncOperation();

@@ -14,7 +14,6 @@ namespace UnityEngine
 		[NonSerialized] readonly int id = ++nextId;
 
 		public virtual string name { get { return objectName; } set { objectName = value; } }
-		public int GetInstanceID() { return id; }
 
 		static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
 		public static bool operator ==(Object a, Object b) { return IsNull(a) || IsNull(b) ? IsNull(a) && IsNull(b) : ReferenceEquals(a, b); }
@@ -25,21 +24,16 @@ namespace UnityEngine
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
 		public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Clone(original); }
-		public static Object Instantiate(Object original) { return Engine.Clone(original); }
 		public static void Destroy(Object o) { Engine.Destroy(o); }
-		public static void Destroy(Object o, float t) { Engine.Schedule(t, () => Engine.Destroy(o)); }
-		public static void DestroyImmediate(Object o) { Engine.Destroy(o); Engine.FlushDestroys(); }
 		public static void DontDestroyOnLoad(Object o) { Engine.DontDestroy(o); }
 		public static T FindObjectOfType<T>() where T : Object { return FindObjectsOfType<T>().FirstOrDefault(); }
 		public static T[] FindObjectsOfType<T>() where T : Object { return Engine.FindActive(typeof(T)).Cast<T>().ToArray(); }
-		public static Object[] FindObjectsOfType(Type t) { return Engine.FindActive(t).ToArray(); }
 	}
 
 	public sealed class GameObject : Object
 	{
 		[NonSerialized] internal List<Component> components = new List<Component>();
 		[NonSerialized] internal bool active = true;
-		[NonSerialized] internal bool awakeDone;
 		public Transform transform { get; private set; }
 
 		public GameObject() : this("New Game Object") { }
@@ -57,7 +51,6 @@ namespace UnityEngine
 		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy { get { return !destroyed && active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
-		public string tag { get; set; }
 
 		public void SetActive(bool value)
 		{
@@ -110,13 +103,10 @@ namespace UnityEngine
 		public GameObject gameObject { get { return go; } }
 		public Transform transform { get { return go.transform; } }
 		public override string name { get { return go.name; } set { go.name = value; } }
-		public string tag { get { return go.tag; } set { go.tag = value; } }
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
-		public Component GetComponent(Type t) { return go.GetComponent(t); }
 		public T[] GetComponents<T>() { return go.GetComponents<T>(); }
 		public T GetComponentInChildren<T>(bool includeInactive = false) { return go.GetComponentInChildren<T>(includeInactive); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return go.GetComponentsInChildren<T>(includeInactive); }
-		public T GetComponentInParent<T>() { return go.GetComponentInParent<T>(); }
 	}
 
 	public class Behaviour : Component
@@ -152,9 +142,7 @@ namespace UnityEngine
 			return c;
 		}
 		public void StopCoroutine(Coroutine c) { if (c != null) c.done = true; }
-		public void StopCoroutine(IEnumerator e) { foreach (Coroutine c in Engine.coroutines) if (c.owner == this && c.Has(e)) c.done = true; }
 		public void StopAllCoroutines() { Engine.StopCoroutines(this); }
-		public void Invoke(string method, float time) { Engine.Schedule(time, () => { if (this) Engine.Call(this, method); }); }
 		public void InvokeRepeating(string method, float time, float repeatRate) { StartCoroutine(Repeat(method, time, repeatRate)); }
 		IEnumerator Repeat(string method, float time, float rate)
 		{
@@ -165,7 +153,6 @@ namespace UnityEngine
 				yield return new WaitForSeconds(rate);
 			}
 		}
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	public class ScriptableObject : Object
@@ -193,11 +180,9 @@ namespace UnityEngine
 			set { local = parentTransform == null ? value : value - parentTransform.position; }
 		}
 		public Vector3 localScale { get { return scale; } set { scale = value; } }
-		public Vector3 lossyScale { get { return scale; } }
 		public Vector3 localEulerAngles { get { return euler; } set { euler = value; } }
 		public Vector3 eulerAngles { get { return euler; } set { euler = value; } }
 		public void Rotate(Vector3 eulers) { euler += eulers; }
-		public void Translate(Vector3 v) { local += v; }
 
 		public Transform parent { get { return parentTransform; } set { SetParent(value, true); } }
 		public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
@@ -212,28 +197,12 @@ namespace UnityEngine
 			if (worldPositionStays) position = world;
 			Engine.ActivationChanged(gameObject, was);
 		}
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int i) { return children[i]; }
-		public Transform Find(string path)
-		{
-			Transform t = this;
-			foreach (string part in path.Split('/'))
-			{
-				t = t.children.FirstOrDefault(c => c.name == part);
-				if (t == null) return null;
-			}
-			return t;
-		}
-		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parentTransform) if (t == p) return true; return false; }
-		public int GetSiblingIndex() { return parentTransform == null ? 0 : parentTransform.children.IndexOf(this); }
 		public void SetSiblingIndex(int i)
 		{
 			if (parentTransform == null) return;
 			parentTransform.children.Remove(this);
 			parentTransform.children.Insert(Mathf.Clamp(i, 0, parentTransform.children.Count), this);
 		}
-		public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-		public void SetAsFirstSibling() { SetSiblingIndex(0); }
 		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 	}
 
@@ -241,12 +210,10 @@ namespace UnityEngine
 	{
 		public Vector2 sizeDelta;
 		public Vector2 anchoredPosition { get { return localPosition; } set { localPosition = new Vector3(value.x, value.y, localPosition.z); } }
-		public Rect rect { get { return new Rect(-sizeDelta.x / 2, -sizeDelta.y / 2, sizeDelta.x, sizeDelta.y); } }
 	}
 
 	public class YieldInstruction { }
 	public class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
-	public class WaitForSecondsRealtime : YieldInstruction { internal float seconds; public WaitForSecondsRealtime(float seconds) { this.seconds = seconds; } }
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
 	public sealed class WaitForFixedUpdate : YieldInstruction { }
 	public abstract class CustomYieldInstruction : IEnumerator
@@ -269,7 +236,6 @@ namespace UnityEngine
 		Phase phase;
 
 		internal Coroutine(MonoBehaviour owner, IEnumerator routine) { this.owner = owner; stack.Push(routine); }
-		internal bool Has(IEnumerator e) { return stack.Contains(e); }
 
 		// Resumes the routine if what it waits for is over at this phase of the frame.
 		internal void Step(Phase now)
@@ -288,7 +254,6 @@ namespace UnityEngine
 				phase = y is WaitForFixedUpdate ? Phase.Fixed : y is WaitForEndOfFrame ? Phase.EndOfFrame : Phase.Update;
 				minFrame = Time.frameCount + (phase == Phase.EndOfFrame && now != Phase.EndOfFrame ? 0 : 1);
 				if (y is WaitForSeconds w) until = Time.time + w.seconds;
-				if (y is WaitForSecondsRealtime r) until = Time.unscaledTime + r.seconds;
 				return;
 			}
 			done = true;
@@ -299,7 +264,6 @@ namespace UnityEngine
 			if (now != phase || Time.frameCount < minFrame) return false;
 			if (owner == null || !owner.gameObject.activeInHierarchy) { done = true; return false; }
 			if (waitFor is WaitForSeconds) return Time.time >= until - 1e-4f;
-			if (waitFor is WaitForSecondsRealtime) return Time.unscaledTime >= until - 1e-4f;
 			if (waitFor is CustomYieldInstruction c) return !c.keepWaiting;
 			if (waitFor is Coroutine other) return other.done;
 			return true;

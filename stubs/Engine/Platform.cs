@@ -14,7 +14,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Console.Out.WriteLine(message); Console.Out.Flush(); }
-		public static void LogWarning(object message) { Log(message); }
 		public static void LogError(object message) { Console.Error.WriteLine(message); Console.Error.Flush(); }
 		public static void LogException(Exception e) { LogError(e); }
 	}
@@ -25,7 +24,6 @@ namespace UnityEngine
 		public static float unscaledDeltaTime { get; internal set; }
 		public static float time { get; internal set; }
 		public static float unscaledTime { get; internal set; }
-		public static float realtimeSinceStartup { get { return unscaledTime; } }
 		public static float fixedDeltaTime { get; set; } = Engine.FrameTime;
 		public static float timeScale { get; set; } = 1f;
 		public static int frameCount { get; internal set; }
@@ -33,12 +31,7 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32, Plus = 43, Minus = 45,
-		Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z, Delete = 127,
-		Keypad0 = 256, Keypad1, Keypad2, Keypad3, Keypad4, Keypad5, Keypad6, Keypad7, Keypad8, Keypad9,
-		KeypadMinus = 269, KeypadPlus = 270, KeypadEnter = 271, UpArrow = 273, DownArrow, RightArrow, LeftArrow,
-		Mouse0 = 323, Mouse1, Mouse2
+		Backspace = 8, Escape = 27, Plus = 43, Minus = 45, Delete = 127, KeypadMinus = 269, KeypadPlus = 270
 	}
 
 	public static class Input
@@ -47,11 +40,9 @@ namespace UnityEngine
 		internal static bool[] held = new bool[3], down = new bool[3], up = new bool[3];
 		internal static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
 		public static Vector3 mousePosition { get; internal set; }
-		public static bool GetMouseButton(int b) { return held[b]; }
 		public static bool GetMouseButtonDown(int b) { return down[b]; }
 		public static bool GetMouseButtonUp(int b) { return up[b]; }
 		public static bool GetKeyDown(KeyCode k) { return keysDown.Contains(k); }
-		public static bool GetKey(KeyCode k) { return keysDown.Contains(k); }
 		internal static void EndFrame() { down = new bool[3]; up = new bool[3]; keysDown.Clear(); }
 	}
 
@@ -68,14 +59,11 @@ namespace UnityEngine
 		}
 	}
 
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16 }
+	public enum RuntimePlatform { OSXPlayer = 1, IPhonePlayer = 8, Android = 11 }
 
 	public enum SystemLanguage
 	{
-		Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian, Faroese, Finnish,
-		French, German, Greek, Hebrew, Hungarian, Icelandic, Indonesian, Italian, Japanese, Korean, Latvian, Lithuanian, Norwegian,
-		Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian, Spanish, Swedish, Thai, Turkish, Ukrainian,
-		Vietnamese, ChineseSimplified, ChineseTraditional, Unknown
+		Arabic, English, French, German, Italian, Japanese, Korean, Portuguese, Russian, Spanish, ChineseSimplified, ChineseTraditional, Unknown
 	}
 
 	public static class Application
@@ -93,7 +81,6 @@ namespace UnityEngine
 		}
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 		public static bool isEditor { get { return false; } }
-		public static bool isMobilePlatform { get { return true; } }
 		public static string identifier { get; set; } = "com.example.game";
 		public static string version { get; set; } = "1.0";
 		public static SystemLanguage systemLanguage
@@ -146,14 +133,9 @@ namespace UnityEngine
 		static void Set(string key, JsonNode v) { Data[key] = v; Save(); }
 		public static void Save() { File.WriteAllText(FilePath, Data.ToJsonString(new JsonSerializerOptions { WriteIndented = true })); }
 		public static bool HasKey(string key) { return Data.ContainsKey(key); }
-		public static void DeleteKey(string key) { Data.Remove(key); Save(); }
 		public static void DeleteAll() { Data.Clear(); Save(); }
 		public static void SetString(string key, string v) { Set(key, JsonValue.Create(v)); }
-		public static void SetInt(string key, int v) { Set(key, JsonValue.Create(v)); }
-		public static void SetFloat(string key, float v) { Set(key, JsonValue.Create(v)); }
 		public static string GetString(string key, string def = "") { return HasKey(key) ? Data[key].ToString() : def; }
-		public static int GetInt(string key, int def = 0) { return HasKey(key) ? (int)Data[key].GetValue<double>() : def; }
-		public static float GetFloat(string key, float def = 0f) { return HasKey(key) ? (float)Data[key].GetValue<double>() : def; }
 	}
 
 	public static class JsonUtility
@@ -230,7 +212,6 @@ namespace UnityEngine
 		}
 		public static T FromJson<T>(string json) { return (T)FromJson(json, typeof(T)); }
 		public static object FromJson(string json, Type type) { return string.IsNullOrEmpty(json) ? null : Read(JsonNode.Parse(json), type, null); }
-		public static void FromJsonOverwrite(string json, object target) { Read(JsonNode.Parse(json), target.GetType(), target); }
 	}
 
 	public static class Resources
@@ -240,29 +221,24 @@ namespace UnityEngine
 		public static void Register(string path, Object asset) { assets[path] = asset; }
 		public static Object Load(string path) { return assets.TryGetValue(path, out Object o) ? o : null; }
 		public static Object Load(string path, Type t) { Object o = Load(path); return t.IsInstanceOfType(o) ? o : null; }
-		public static T Load<T>(string path) where T : Object { return Load(path) as T; }
 	}
 
-	public class UnityException : Exception { public UnityException(string m) : base(m) { } }
 	public class MissingComponentException : Exception { public MissingComponentException(string m) : base(m) { } }
 
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
 	[AttributeUsage(AttributeTargets.Field, Inherited = true, AllowMultiple = false)] public abstract class PropertyAttribute : Attribute { }
-	public class HeaderAttribute : PropertyAttribute { public readonly string header; public HeaderAttribute(string header) { this.header = header; } }
-	public class RangeAttribute : PropertyAttribute { public readonly float min, max; public RangeAttribute(float min, float max) { this.min = min; this.max = max; } }
-	public class MultilineAttribute : PropertyAttribute { public MultilineAttribute() { } public MultilineAttribute(int lines) { } }
-	public class TextAreaAttribute : PropertyAttribute { public TextAreaAttribute() { } public TextAreaAttribute(int min, int max) { } }
-	public class TooltipAttribute : PropertyAttribute { public TooltipAttribute(string tooltip) { } }
-	public class SpaceAttribute : PropertyAttribute { public SpaceAttribute() { } public SpaceAttribute(float height) { } }
+	public class HeaderAttribute : PropertyAttribute { public HeaderAttribute(string header) { } }
+	public class RangeAttribute : PropertyAttribute { public RangeAttribute(float min, float max) { } }
+	public class MultilineAttribute : PropertyAttribute { public MultilineAttribute() { } }
 	[AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
 	[AttributeUsage(AttributeTargets.Class)] public sealed class DefaultExecutionOrder : Attribute { public readonly int order; public DefaultExecutionOrder(int order) { this.order = order; } }
-	[AttributeUsage(AttributeTargets.Class)] public sealed class DisallowMultipleComponent : Attribute { }
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public sealed class RequireComponent : Attribute { public RequireComponent(Type t) { } }
 	[AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
-	[AttributeUsage(AttributeTargets.Class)] public sealed class CreateAssetMenuAttribute : Attribute { public string fileName { get; set; } public string menuName { get; set; } public int order { get; set; } }
+	[AttributeUsage(AttributeTargets.Class)] public sealed class CreateAssetMenuAttribute : Attribute { public string fileName { get; set; } public string menuName { get; set; } }
 }
 
+// Declared because src/SnakePart.cs imports this namespace.
 namespace UnityEngine.Serialization
 {
 	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]

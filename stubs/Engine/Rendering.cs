@@ -6,17 +6,14 @@ using System.IO.Compression;
 
 namespace UnityEngine
 {
-	public enum DepthTextureMode { None = 0, Depth = 1, DepthNormals = 2, MotionVectors = 4 }
-	public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
+	public enum DepthTextureMode { Depth = 1 }
+	public enum TextureFormat { RGB24 = 3, RGBA32 = 4 }
 
 	public class Camera : Behaviour
 	{
 		public float orthographicSize = 5f;
-		public bool orthographic = true;
 		public Rect rect = new Rect(0, 0, 1, 1);
 		public DepthTextureMode depthTextureMode;
-		public Color backgroundColor;
-		public static Camera main { get { return Object.FindObjectOfType<Camera>(); } }
 		public float aspect { get { return Screen.width * rect.width / (Screen.height * rect.height); } }
 
 		// Orthographic math over the camera's viewport on the screen.
@@ -25,12 +22,6 @@ namespace UnityEngine
 			float vx = (p.x / Screen.width - rect.x) / rect.width * 2f - 1f, vy = (p.y / Screen.height - rect.y) / rect.height * 2f - 1f;
 			Vector3 c = transform.position;
 			return new Vector3(c.x + vx * orthographicSize * aspect, c.y + vy * orthographicSize, c.z + p.z);
-		}
-		public Vector3 WorldToScreenPoint(Vector3 w)
-		{
-			Vector3 c = transform.position;
-			float vx = (w.x - c.x) / (orthographicSize * aspect), vy = (w.y - c.y) / orthographicSize;
-			return new Vector3(((vx + 1f) / 2f * rect.width + rect.x) * Screen.width, ((vy + 1f) / 2f * rect.height + rect.y) * Screen.height, w.z - c.z);
 		}
 	}
 
@@ -41,10 +32,8 @@ namespace UnityEngine
 
 	public class Material : Object
 	{
-		public Shader shader;
 		readonly Dictionary<string, object> values = new Dictionary<string, object>();
-		public Material(Shader shader) { this.shader = shader; color = Color.white; }
-		public Material(Material source) { shader = source.shader; values = new Dictionary<string, object>(source.values); }
+		public Material(Shader shader) { color = Color.white; }
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 		public void SetColor(string n, Color c) { values[n] = c; }
 		public void SetFloat(string n, float f) { values[n] = f; }
@@ -82,8 +71,6 @@ namespace UnityEngine
 			this.height = height;
 			pixels = new Color32[width * height];
 		}
-		public void SetPixel(int x, int y, Color c) { pixels[y * width + x] = c; }
-		public Color GetPixel(int x, int y) { return pixels[y * width + x]; }
 		// Nothing is rendered, so the screen reads back blank (black, opaque).
 		public void ReadPixels(Rect source, int destX, int destY)
 		{
@@ -139,15 +126,13 @@ namespace UnityEngine
 
 	public class Renderer : Component
 	{
-		[SerializeField] Material sharedMat;
 		public bool enabled = true;
 		public int sortingOrder;
-		public Material sharedMaterial { get { return sharedMat; } set { sharedMat = value; } }
 		// Like Unity, reading material gives this renderer its own copy.
 		[NonSerialized] Material instance;
 		public Material material
 		{
-			get { if (instance == null) instance = sharedMat != null ? new Material(sharedMat) : new Material((Shader)null); return instance; }
+			get { if (instance == null) instance = new Material((Shader)null); return instance; }
 			set { instance = value; }
 		}
 	}
@@ -156,32 +141,23 @@ namespace UnityEngine
 	{
 		public Sprite sprite;
 		public Color color = Color.white;
-		public bool flipX, flipY;
 	}
-
-	public class MeshRenderer : Renderer { }
 
 	public class TextMesh : Component
 	{
 		public string text = "";
-		public Color color = Color.white;
 	}
 
 	public class Font : Object
 	{
-		public Font() { }
 		public Font(string name) { this.name = name; }
 	}
 
 	public class TextAsset : Object
 	{
-		public string text { get; set; } = "";
-		public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(text); } }
-		public TextAsset() { }
-		public TextAsset(string text) { this.text = text; }
 	}
 
-	public enum ParticleSystemStopAction { None, Disable, Destroy, Callback }
+	public enum ParticleSystemStopAction { None, Disable, Destroy }
 
 	public class ParticleSystem : Component
 	{
@@ -201,7 +177,6 @@ namespace UnityEngine
 		{
 			internal ParticleSystem ps;
 			public ParticleSystemStopAction stopAction { get { return ps.stop; } set { ps.stop = value; } }
-			public float duration { get { return ps.length; } set { ps.length = value; } }
 		}
 
 		bool emissionEnabled = true;
@@ -224,7 +199,6 @@ namespace UnityEngine
 				else if (stop == ParticleSystemStopAction.Disable) gameObject.SetActive(false);
 			});
 		}
-		public void Stop(bool withChildren = true) { isPlaying = false; }
 	}
 
 	public class AudioClip : Object
@@ -240,24 +214,19 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1f, pitch = 1f, time;
-		public bool loop, playOnAwake = true, mute;
+		public bool loop, playOnAwake = true;
 		public bool isPlaying { get; private set; }
 		// Nothing is heard; each play is logged with its clip.
 		public void Play() { isPlaying = true; Debug.Log("[Audio] " + (clip != null ? clip.name : "null")); }
-		public void Stop() { isPlaying = false; }
 	}
 
 	[Flags]
-	public enum RigidbodyConstraints2D { None = 0, FreezePositionX = 1, FreezePositionY = 2, FreezePosition = 3, FreezeRotation = 4, FreezeAll = 7 }
-	public enum RigidbodyType2D { Dynamic, Kinematic, Static }
+	public enum RigidbodyConstraints2D { None = 0, FreezePositionX = 1, FreezePositionY = 2, FreezeAll = 7 }
 
 	public class Rigidbody2D : Component
 	{
 		public Vector2 velocity;
 		public RigidbodyConstraints2D constraints;
-		public RigidbodyType2D bodyType;
-		public bool isKinematic;
-		public float gravityScale;
 
 		// Moves the transform by the velocity each fixed step unless frozen; nothing else is simulated.
 		internal void Step(float dt)
@@ -271,17 +240,14 @@ namespace UnityEngine
 	public class Collider2D : Behaviour
 	{
 		public bool isTrigger;
-		public Vector2 offset;
-		public Rigidbody2D attachedRigidbody { get { return GetComponentInParent<Rigidbody2D>(); } }
 	}
 
-	public class BoxCollider2D : Collider2D { public Vector2 size = Vector2.one; }
-	public class CircleCollider2D : Collider2D { public float radius = 0.5f; }
+	public class BoxCollider2D : Collider2D { }
+	public class CircleCollider2D : Collider2D { }
 
 	public struct ContactPoint2D
 	{
 		public Vector2 point { get; internal set; }
-		public Vector2 normal { get; internal set; }
 	}
 
 	public class Collision2D
@@ -289,8 +255,6 @@ namespace UnityEngine
 		public GameObject gameObject { get; internal set; }
 		public Collider2D collider { get; internal set; }
 		public Collider2D otherCollider { get; internal set; }
-		public Rigidbody2D rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
-		public Transform transform { get { return gameObject.transform; } }
 		public ContactPoint2D[] contacts { get; internal set; }
 		public Vector2 relativeVelocity { get; internal set; }
 	}

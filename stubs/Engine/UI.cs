@@ -7,7 +7,7 @@ namespace UnityEngine
 	public class CanvasGroup : Behaviour
 	{
 		public float alpha = 1f;
-		public bool blocksRaycasts = true, interactable = true, ignoreParentGroups;
+		public bool blocksRaycasts = true, interactable = true;
 	}
 
 	public class Canvas : Behaviour { }
@@ -23,7 +23,7 @@ namespace UnityEngine
 		public GUIStyle(GUIStyle other) { fontSize = other.fontSize; font = other.font; normal.textColor = other.normal.textColor; hover.textColor = other.hover.textColor; }
 	}
 
-	public class GUISkin { public GUIStyle button = new GUIStyle(), label = new GUIStyle(); }
+	public class GUISkin { public GUIStyle button = new GUIStyle(); }
 
 	public static class GUI
 	{
@@ -38,22 +38,17 @@ namespace UnityEngine
 			drawing.Add(text);
 			return text == clicked;
 		}
-		public static bool Button(Rect position, string text) { return Button(position, text, skin.button); }
-		public static void Label(Rect position, string text) { drawing.Add(text); }
 	}
 }
 
 namespace UnityEngine.Events
 {
 	public delegate void UnityAction();
-	public delegate void UnityAction<T>(T arg);
 
 	public class UnityEvent
 	{
 		readonly List<UnityAction> calls = new List<UnityAction>();
 		public void AddListener(UnityAction call) { calls.Add(call); }
-		public void RemoveListener(UnityAction call) { calls.Remove(call); }
-		public void RemoveAllListeners() { calls.Clear(); }
 		public void Invoke() { foreach (UnityAction a in calls.ToArray()) a(); }
 	}
 }
@@ -62,11 +57,10 @@ namespace UnityEngine.EventSystems
 {
 	public interface IEventSystemHandler { }
 	public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
-	public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
-	public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
+	public interface IPointerDownHandler : IEventSystemHandler { }
+	public interface IPointerUpHandler : IEventSystemHandler { }
 	public class BaseEventData { }
 	public class PointerEventData : BaseEventData { public Vector2 position; public GameObject pointerPress; }
-	public class EventSystem : Behaviour { }
 }
 
 namespace UnityEngine.UI
@@ -74,8 +68,6 @@ namespace UnityEngine.UI
 	public class Graphic : Behaviour
 	{
 		public Color color = Color.white;
-		public Material material;
-		public bool raycastTarget = true;
 		public RectTransform rectTransform { get { return (RectTransform)transform; } }
 	}
 
@@ -83,21 +75,13 @@ namespace UnityEngine.UI
 
 	public class Image : MaskableGraphic
 	{
-		public enum Type { Simple, Sliced, Tiled, Filled }
 		public Sprite sprite;
-		public Type type;
 		public float fillAmount = 1f;
-		public bool preserveAspect;
-		public void SetNativeSize() { if (sprite != null) rectTransform.sizeDelta = sprite.rect.size; }
 	}
-
-	public class RawImage : MaskableGraphic { public Texture texture; }
 
 	public class Text : MaskableGraphic
 	{
 		public string text = "";
-		public Font font;
-		public int fontSize = 14;
 	}
 
 	public class Selectable : Behaviour { public bool interactable = true; }
@@ -116,16 +100,13 @@ namespace TMPro
 
 	public class TMP_FontAsset : ScriptableObject { }
 
-	public enum TextAlignmentOptions { Left, Center, Right }
-
 	public class TMP_Text : UnityEngine.UI.MaskableGraphic
 	{
 		[SerializeField] string m_text = "";
 		public virtual string text { get { return m_text; } set { m_text = value ?? ""; } }
 		public TMP_FontAsset font;
-		public float fontSize = 36f, fontSizeMin = 18f, fontSizeMax = 72f;
+		public float fontSize = 36f, fontSizeMax = 72f;
 		public bool enableAutoSizing;
-		public TextAlignmentOptions alignment;
 		public void SetText(string value) { text = value; }
 	}
 
