@@ -45,7 +45,8 @@ public class ContinueUI : UIComponent
     {
         closeButton.OnButtonClicked = () =>
         {
-            StopCoroutine(coroutine);
+            DelayedCaller.KillOf(this);
+            if (coroutine != null) StopCoroutine(coroutine);
             DelayedCaller.DelayedCall(0.5f, () =>
             {
                 Messenger.Broadcast(ON_CONTINUE_CLOSE_CLICKED);
@@ -54,7 +55,8 @@ public class ContinueUI : UIComponent
         continueButton.OnButtonClicked = () =>
         {
             GameController.Instance.ui.Block();
-            StopCoroutine(coroutine);
+            DelayedCaller.KillOf(this);
+            if (coroutine != null) StopCoroutine(coroutine);
             DelayedCaller.DelayedCall(0.5f, () =>
             {
                 Messenger.Broadcast("DoContinueGame");
@@ -69,7 +71,7 @@ public class ContinueUI : UIComponent
         continueButton.transform.localScale = Vector3.zero;
         closeButton.transform.localScale = Vector3.zero;
         continueButton.transform.DOScale(1f, 0.5f).SetEase(Ease.OutBack);
-        DelayedCaller.DelayedCall(0.2f, () =>
+        DelayedCaller.DelayedCall(this, 0.2f, () =>
         {
             coroutine = StartCoroutine(PlayCount());
         });
@@ -94,7 +96,8 @@ public class ContinueUI : UIComponent
     public override void Hide()
     {
         Fade(0, 0.3f, 0);
-        StopCoroutine(coroutine);
+        DelayedCaller.KillOf(this);
+        if (coroutine != null) StopCoroutine(coroutine);
         continueButton.transform.DOScale(0, 0.3f).SetEase(Ease.InBack);
         closeButton.transform.DOScale(0, 0.3f).SetEase(Ease.InBack);
     }

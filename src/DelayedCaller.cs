@@ -35,6 +35,8 @@ public class DelayedCaller: MonoBehaviour {
 
 			delayedCallerTween.tween = tween;
 
+			tween.OnComplete(() => tweens.Remove(delayedCallerTween));
+
 			tweens.Add(delayedCallerTween);
 		}
 	}
@@ -72,7 +74,7 @@ public class DelayedCaller: MonoBehaviour {
 	public static void Kill(TweenCallback callBack)
 	{
 		for (int i = tweens.Count - 1; i >= 0; i--) {
-			if(tweens[i].tween.onComplete == callBack)
+			if(tweens[i].tween.onStepComplete == callBack)
 			{
 				tweens[i].tween.Kill();
 				tweens.RemoveAt(i);

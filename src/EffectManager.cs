@@ -68,6 +68,8 @@ public class EffectManager : MonoBehaviour {
 			GameObject effect = effects [effectName];
 			GameObject effectObject = Instantiate (effect) as GameObject;
 			effectObject.transform.position = position;
+			ParticleSystem.MainModule main = effectObject.GetComponent<ParticleSystem> ().main;
+			main.startColor = color;
 		}
 		catch{
 			throw new Exception ("[EffectManager] There is no effect named '" + effectName + "' in EffectManager.");

@@ -180,7 +180,8 @@ public class GameController : GameControllerBase
         SkinData[] locked = new SkinData[0];
         for (SkinTier tier = SkinTier.Tier1; tier < SkinTier.Tier4 && locked.Length == 0; tier++)
             locked = GetLockedSkinDatas(tier);
-        return locked;
+        // With the three tiers all unlocked, a roll goes through the owned skins.
+        return locked.Length > 0 ? locked : System.Array.FindAll(skinDatas, skinData => skinData.tier < SkinTier.Tier4);
     }
 
     SkinData[] GetLockedSkinDatas(SkinTier tier)

@@ -146,6 +146,7 @@ public class OnGameLaunched : MonoBehaviour
                 {
                     if (GameController.Instance.ui.shopUI.AllUnlocked)
                     {
+                        GameController.Instance.ui.DisBlock();
                         return;
                     }
 

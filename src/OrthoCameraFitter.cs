@@ -18,7 +18,7 @@ public class OrthoCameraFitter : MonoBehaviour
 		{
 			cameraComponent = GetComponent<Camera>();
 			
-			if (cameraComponent)
+			if (cameraComponent == null)
 				return;
 		}
 		

@@ -21,7 +21,7 @@ public class QuickItemUI : UIComponent
 
             DelayedCaller.DelayedCall(0.05f, () => 
             {
-                Alpha = 0;
+                Hide();
             }, false, true);
         });
     }

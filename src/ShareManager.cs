@@ -29,6 +29,7 @@ public class ShareManager : MonoBehaviour
         texture.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0);
         texture.Apply();
         ShareImage(texture, message);
+        Destroy(texture);
     }
 
     public void ShareImage(Texture2D texture, string message)

@@ -144,7 +144,7 @@ public class Snake : SnakePart {
         Positions.Insert( 0, Vector3.Lerp( transform.position, Positions[0], 0.66f ) );
         Positions.Insert( 0, Vector3.Lerp( transform.position, Positions[1], 0.33f ) );
         Positions.Insert( 0, transform.position );
-        if ( Positions.Count > 5000 ) Positions.RemoveAt( Positions.Count-1 );
+        while ( Positions.Count > 5000 ) Positions.RemoveAt( Positions.Count-1 );
 
         if ( feverMode )
         {

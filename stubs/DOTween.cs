@@ -26,7 +26,7 @@ namespace DG.Tweening
     public abstract class Tween
     {
         public TweenCallback onComplete;
-        internal TweenCallback onStepComplete;
+        public TweenCallback onStepComplete;
         internal object target;
         internal float duration, delay, waited;
         internal double elapsed;

@@ -30,19 +30,22 @@ public class PlayTests
 	const string Close = Die + "click continueUI/closeButton\nwait 1.5\n";
 	const string Lives = "BlockHolder/Block(Clone)/lifeText = ";
 
-	// Job 22: "DoStartGame" broadcast starts a game; with no rewarded ad, a quick item without coins is refused and death skips the continue offer.
+	// Job 22: "DoStartGame" broadcast starts a game (the snake keeps its 5000 last positions); with no rewarded ad, a quick item without coins is refused and death skips the continue offer.
 	[Fact]
 	public void DoStartGameStartsAGameAndNoAdMeansNoContinue()
 	{
 		Type ad = typeof(Heyzap.HZIncentivizedAd);
 		string o;
+		int positions = 0;
 		try
 		{
-			o = InProcess("wait 2", (Action)(() => { SetStatic(ad, "available", false); Messenger.Broadcast("DoStartGame"); }), "wait 4", "show",
+			o = InProcess("wait 2", (Action)(() => { SetStatic(ad, "available", false); Messenger.Broadcast("DoStartGame"); }), "wait 4",
+				(Action)(() => positions = GameController.Instance.PrimarySnake.Positions.Count), "show",
 				"click quickHand", "click barModeButton", "hit Snake(Clone) Deadzone", "wait 1", "show");
 		}
 		finally { SetStatic(ad, "available", true); }
 		Assert.Contains("NewProgressionEvent(Start, Game)", o);
+		Assert.Equal(5000, positions);
 		Assert.Contains("[Audio] Shoot", o);
 		Assert.Contains("\nSnake(Clone)/levelText = 1", o);
 		Assert.Contains("> click barModeButton refused: not interactable", o);
@@ -134,13 +137,14 @@ public class PlayTests
 		Assert.Equal(2, Run.Count(r.Out, "[Audio] Item"));
 	}
 
-	// Job 6: the hand opens the quick item panel and pauses the game (no row scrolls in); the first item is paid with 30 coins,
+	// Job 6: the hand opens the quick item panel and pauses the game (no row scrolls in), close brings the hand back; the first item is paid with 30 coins,
 	// the next, without coins, through an ad (an extra snake).
 	[Fact]
 	public void QuickItemsPauseAndArePaidWithCoinsOrAnAd()
 	{
-		Run r = Run.Scene("Main", Play + "click quickHand\nwait 12\nshow\nmark\nclick barModeButton\nwait 0.5\nclick quickHand\nclick snakeItemButton\nwait 7\nshow\n", Run.With(d => d.coin = 30));
+		Run r = Run.Scene("Main", Play + "click quickHand\nclick quickItemUI/closeButton\nwait 0.5\nclick quickHand\nwait 12\nshow\nmark\nclick barModeButton\nwait 0.5\nclick quickHand\nclick snakeItemButton\nwait 7\nshow\n", Run.With(d => d.coin = 30));
 		string[] p = Parts(r);
+		Assert.DoesNotContain("refused", p[0]);
 		Assert.Equal(6, Run.Count(p[0], "lifeText"));
 		Assert.Contains("quickItemUI/barModeButton/coinText = 30", p[0]);
 		Assert.Contains("NewResourceEvent(Sink, Coin, 30, QuickItem, Bar)", p[1]);

@@ -159,21 +159,32 @@ public class ProgressTests
 		Assert.NotEqual("", (string)saved.dailyRewarded[1]);
 	}
 
-	// Day 5 rolls a skin, without an ad; with Tier 1 complete it is a Tier 2 skin, kept in Tier 2's list.
-	[Fact]
-	public void DayFiveSkinIsSavedInItsTier()
+	// Day 5 is due, with the first tiers' skins all unlocked.
+	static string DayFive(int tiers)
 	{
-		Run r = Run.Scene("Main", "wait 4.5\nshow\nclick skinPopupUI/useButton\nwait 1\n", Run.With(d =>
+		return Run.With(d =>
 		{
 			d.firstPlayedDate = Ago(121);
 			for (int i = 0; i < 4; i++) d.dailyRewarded[i] = Ago(97 - 24 * i);
-			d.unlockedSkins[0].ids = Tier(0);
-		}));
+			for (int t = 0; t < tiers; t++) d.unlockedSkins[t].ids = Tier(t);
+		});
+	}
+
+	// Day 5 rolls a skin, without an ad; with Tier 1 complete it is a Tier 2 skin, kept in Tier 2's list; with all tiers complete the roll goes through owned skins.
+	[Fact]
+	public void DayFiveSkinIsSavedInItsTier()
+	{
+		Run r = Run.Scene("Main", "wait 4.5\nshow\nclick skinPopupUI/useButton\nwait 1\n", DayFive(1));
 		Assert.DoesNotContain("dailyRewardUI/adsButton", r.Out);
 		PlayerData saved = r.Saved;
 		Assert.Equal(16, saved.unlockedSkins[0].ids.Count);
 		Assert.Contains(Assert.Single(saved.unlockedSkins[1].ids), Tier(1));
 		Assert.Equal(saved.unlockedSkins[1].ids[0], saved.currentSkin);
+		Run all = Run.Scene("Main", "wait 4.5\nclick skinPopupUI/useButton\nwait 1\n", DayFive(3));
+		Assert.Equal("", all.Err);
+		saved = all.Saved;
+		Assert.Equal(16, saved.unlockedSkins[2].ids.Count);
+		Assert.Contains(saved.currentSkin, Tier(0).Concat(Tier(1)).Concat(Tier(2)));
 	}
 
 	// Job 13: 3 h after the last gift the button gives coins, then shows the time left and gives nothing.

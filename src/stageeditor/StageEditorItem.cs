@@ -21,6 +21,11 @@ namespace stageeditor
             }
         }
 
+        void OnDestroy()
+        {
+            Destroy(imageMaterial);
+        }
+
         public void SetNumber(int num)
         {
             if (blockType == BlockType.Square)

@@ -177,11 +177,13 @@ namespace UnityEngine
 		{
 			internal ParticleSystem ps;
 			public ParticleSystemStopAction stopAction { get { return ps.stop; } set { ps.stop = value; } }
+			public Color startColor { get { return ps.color; } set { ps.color = value; } }
 		}
 
 		bool emissionEnabled = true;
 		MinMaxCurve rate = 10f;
 		ParticleSystemStopAction stop;
+		Color color = Color.white;
 		float length = 1f;
 		public bool isPlaying { get; private set; }
 		public EmissionModule emission { get { return new EmissionModule { ps = this }; } }
