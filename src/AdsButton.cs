@@ -14,7 +14,7 @@ public class AdsButton : MonoBehaviour
 
 	public Button button;
 
-	private bool en = true;
+	private bool isEnabled = true;
 
 	private void Awake()
 	{
@@ -40,7 +40,7 @@ public class AdsButton : MonoBehaviour
 
 	public bool Enabled {
 		get {
-			return en;
+			return isEnabled;
 		}
 		set {
 			if (value) {
@@ -54,7 +54,7 @@ public class AdsButton : MonoBehaviour
 				text.color = Utilities.ToColor("#4d5a6d");
 				background.color = Utilities.ToColor("#39475c");
 			}
-			en = value;
+			isEnabled = value;
 		}
 	}
 }

@@ -81,7 +81,7 @@ public class AdsManager : MonoBehaviour
 	/// <returns><c>true</c>, if rewarded video available was gotten, <c>false</c> otherwise.</returns>
 	public bool GetRewardedVideoAvailable()
 	{
-        if (Application.isEditor == true)
+        if (Application.isEditor)
             return true;
 
 		return this.adsMediator.GetRewardedVideoAvailable ();
@@ -119,7 +119,7 @@ public class AdsManager : MonoBehaviour
     /// <summary>
     /// 배너 제거
     /// </summary>
-    public void DestoryBanner()
+    public void DestroyBanner()
     {
         Debug.Log("[ADSManager] Hide banner.");
         this.adsMediator.DestroyBanner();

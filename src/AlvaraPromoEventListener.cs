@@ -93,8 +93,7 @@ public class AlvaraPromoEventListener : MonoBehaviour {
 			{
 				// Each valid call adds another prefab copy, so two shows without a remove leave
 				// two copies in objList.
-				GameObject obj = Instantiate (Obj);
-				objList.Add (obj);
+				objList.Add (Instantiate (Obj));
 				PromoteHTManager.Instances.ParsingCallback (adcontent);
 			}
 			else 

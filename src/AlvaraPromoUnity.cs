@@ -14,7 +14,7 @@ public class AlvaraPromoUnity {
     /// than to a separate library.
     /// </summary>
     [DllImport ("__Internal")]
-	private static extern void _initPromoWithDebug(bool flag);
+	private static extern void _initPromoWithDebug(bool debug);
 
 	/**
      *显示主动弹出视频广告
@@ -53,9 +53,9 @@ public class AlvaraPromoUnity {
 
 
 
-    public static void initPromoWithDebug(bool flag)
+    public static void initPromoWithDebug(bool debug)
 	{
-		_initPromoWithDebug (flag);
+		_initPromoWithDebug (debug);
 	}
 
 	public static void presentPromoImageVideo()

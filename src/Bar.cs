@@ -64,7 +64,7 @@ public class Bar : MonoBehaviour
     {
         if (blinkTween != null) blinkTween.Kill();
         spriteRenderer.color = Color.white;
-        Size = (float)GameController.Instance.Data.barSize;
+        Size = GameController.Instance.Data.barSize;
         ShootMode = false;
     }
 
@@ -78,7 +78,7 @@ public class Bar : MonoBehaviour
 
     void Update()
     {
-        int perMinute = (int)GameController.Instance.Data.missilePerMinute;
+        int perMinute = GameController.Instance.Data.missilePerMinute;
         if (!shootMode || perMinute <= 0 || GameController.Instance.currentState != GameState.Playing)
             return;
 
@@ -102,6 +102,6 @@ public class Bar : MonoBehaviour
                 target = block;
         }
         if (target != null)
-            target.Hit(target.transform.position - Vector3.up * reach, Vector3.up, 1 + (int)GameController.Instance.Data.shootPowerUpgrade);
+            target.Hit(target.transform.position - Vector3.up * reach, Vector3.up, 1 + GameController.Instance.Data.shootPowerUpgrade);
     }
 }

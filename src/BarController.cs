@@ -16,8 +16,8 @@ public class BarController : MonoBehaviour
 
     public void Reset()
     {
-        this.isDowned = false;
-        this.controller.rectTransform.DOLocalMoveX(0, 0);
+        isDowned = false;
+        controller.rectTransform.DOLocalMoveX(0, 0);
     }
     
     private void Update ()
@@ -36,10 +36,10 @@ public class BarController : MonoBehaviour
                 return;
             }
 
-            this.isDowned = true;
+            isDowned = true;
 
-            this.pressedBarX = bar.X;
-            this.pressedMouseX = touchPosition.x;
+            pressedBarX = bar.X;
+            pressedMouseX = touchPosition.x;
 
             if (OnTouchDown != null)
             {
@@ -49,7 +49,7 @@ public class BarController : MonoBehaviour
 
         if (Input.GetMouseButtonUp(0))
         {
-            this.isDowned = false;
+            isDowned = false;
         }
 
         if (!isDowned)

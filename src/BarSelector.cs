@@ -15,7 +15,7 @@ public class BarSelector : MonoBehaviour
         for (int i = 0; i < 8; i++)
         {
             BarItem item = Instantiate(barItemPrefab).GetComponent<BarItem>();
-            item.transform.SetParent(this.transform, false);
+            item.transform.SetParent(transform, false);
             item.transform.localPosition = new Vector2(xPos, yPos);
             item.Setup(GameController.Instance.barDatas[i], GameController.Instance.Data.barUnlocked[i], i);
             barItems.Add(item);

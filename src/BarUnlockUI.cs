@@ -16,7 +16,7 @@ public class BarUnlockUI : UIComponent
         {
             GameController.Instance.AutoPause = true;
             GameController.Instance.timeScale = 1;
-            Messenger.Broadcast("OnBarItemSelected", barItem);
+            Messenger.Broadcast(BarItem.ON_BAR_ITEM_SELECTED, barItem);
             Hide();
         };
 

@@ -14,7 +14,7 @@ public class BuyButton : MonoBehaviour
 
 	public Button button;
 
-	private bool en = true;
+	private bool isEnabled = true;
 
 	private void Awake()
 	{
@@ -40,7 +40,7 @@ public class BuyButton : MonoBehaviour
 
 	public bool Enabled {
 		get {
-			return en;
+			return isEnabled;
 		}
 		set {
 			if (value) {
@@ -54,7 +54,7 @@ public class BuyButton : MonoBehaviour
 				text.color = Utilities.ToColor("#868687");
 				background.color = Utilities.ToColor("#515253");
 			}
-			en = value;
+			isEnabled = value;
 		}
 	}
 }

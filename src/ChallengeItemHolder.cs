@@ -12,19 +12,19 @@ public class ChallengeItemHolder : MonoBehaviour
         items = new List<ChallengeItem>();
 
         //데이터를 참조해서 알아서 만들어줌
-        int count = 0;
-        int row = 0;
+        int x = 0;
+        int y = 0;
         for (int j = 0; j < GameController.Instance.challengeData.items.Length; j++)
         {
             var item = Instantiate(challengeItemPrefab).GetComponent<ChallengeItem>();
             item.Initialize(challengeData.items[j]);
             item.transform.SetParent(transform, false);
-            item.transform.localPosition = new Vector2(count, row);
-            count += 200;
-            if (count > 200 * 4)
+            item.transform.localPosition = new Vector2(x, y);
+            x += 200;
+            if (x > 200 * 4)
             {
-                count = 0;
-                row -= 200;
+                x = 0;
+                y -= 200;
             }
             
             items.Add(item);
@@ -37,17 +37,17 @@ public class ChallengeItemHolder : MonoBehaviour
     {
         for (int j = 0; j < items.Count; j++)
         {
-            if (j < (int)GameController.Instance.Data.challengeCleared)
+            if (j < GameController.Instance.Data.challengeCleared)
             {
                 items[j].MakeCleared();
             }
 
-            if (j == (int)GameController.Instance.Data.challengeCleared)
+            if (j == GameController.Instance.Data.challengeCleared)
             {
                 items[j].MakeActive();
             }
 
-            if (j > (int)GameController.Instance.Data.challengeCleared)
+            if (j > GameController.Instance.Data.challengeCleared)
             {
                 items[j].MakeLocked();
 

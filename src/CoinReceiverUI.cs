@@ -24,16 +24,16 @@ public class CoinReceiverUI : UIComponent
 
         GameController.Instance.Coin += coin;
 
-        foreach (var i in coins)
+        foreach (var receiverCoin in coins)
         {
-            i.Show();
+            receiverCoin.Show();
         }
 
         DelayedCaller.DelayedCall(0.7f, () =>
         {
-            foreach (var i in coins)
+            foreach (var receiverCoin in coins)
             {
-                i.Fly();
+                receiverCoin.Fly();
             }
 
             text.GetComponent<RectTransform>().DOScale(0, 0.5f)

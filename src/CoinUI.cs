@@ -74,8 +74,7 @@ public class CoinUI : UIComponent
 
     IEnumerator AnimateCurrentCoin(int targetValue)
     {
-        int start = CurrentCoin;
-        for (int i = start; i <= targetValue; i++)
+        for (int i = CurrentCoin; i <= targetValue; i++)
         {
             currentCoinText.text = i.ToString();
             yield return new WaitForSeconds(0.02f);

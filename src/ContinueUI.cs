@@ -24,10 +24,10 @@ public class ContinueButton : MonoBehaviour
         };
     }
 
-    public void ShowCount(int num)
+    public void ShowCount(int secondsLeft)
     {
         count.transform.localScale = Vector3.zero;
-        count.text = num.ToString();
+        count.text = secondsLeft.ToString();
         count.transform.DOScale(1f, 0.2f).SetEase(Ease.OutSine);
         GameController.Instance.soundManager.PlaySound("Count");
     }

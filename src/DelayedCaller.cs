@@ -8,7 +8,7 @@ using DG.Tweening;
 using UnityEngine;
 
 public class DelayedCaller: MonoBehaviour {
-	public const string ON_DEALYED_CALLER_KILLEVERY_CALLED = "OnDelayedCallerKilleveryCalled";
+	public const string ON_DELAYED_CALLER_KILLEVERY_CALLED = "OnDelayedCallerKilleveryCalled";
 
 	private class DelayedCallerTween {
 		public object refer;
@@ -68,7 +68,7 @@ public class DelayedCaller: MonoBehaviour {
 			tweens[i].tween.Kill();
 			tweens.RemoveAt(i);
 		}
-		Messenger.Broadcast(ON_DEALYED_CALLER_KILLEVERY_CALLED);
+		Messenger.Broadcast(ON_DELAYED_CALLER_KILLEVERY_CALLED);
 	}
 
 	public static void Kill(TweenCallback callBack)

@@ -18,7 +18,7 @@ public class DoContinueGame : MonoBehaviour {
 
 		GameController.Instance.adsManager.OnAdsFailed = delegate
 		{
-			Messenger.Broadcast("OnContinueCloseClicked");
+			Messenger.Broadcast(ContinueUI.ON_CONTINUE_CLOSE_CLICKED);
 		};
 
 		GameController.Instance.adsManager.ShowRewardedVideo();
@@ -60,7 +60,7 @@ public class DoContinueGame : MonoBehaviour {
 
         GameController.Instance.PrimarySnake.transform.parent = null;
         GameController.Instance.PrimarySnake.Status = Snake.SnakeStatus.Active;
-        GameController.Instance.PrimarySnake.Velocity = (new Vector3(-1, 6));
+        GameController.Instance.PrimarySnake.Velocity = new Vector3(-1, 6);
         GameController.Instance.bar.guide.SetActive(false);
     }
 }

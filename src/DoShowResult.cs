@@ -23,7 +23,7 @@ public class DoShowResult : MonoBehaviour {
         GameAnalyticsSDK.GameAnalytics.NewProgressionEvent(GameAnalyticsSDK.GAProgressionStatus.Complete, GameController.Instance.currentMode.ToString(), GameController.Instance.Score);
         GameAnalyticsSDK.GameAnalytics.NewResourceEvent(GameAnalyticsSDK.GAResourceFlowType.Source, "Coin", GameController.Instance.EarnedCoin, "Gameplay", "Coin");
         GameAnalyticsSDK.GameAnalytics.NewDesignEvent("ScoreGroup:" + Mathf.Ceil(GameController.Instance.Score / 20f) * 20);
-        GameAnalyticsSDK.GameAnalytics.NewDesignEvent("PlayTime:" + GameController.Instance.currentMode.ToString(), (float)GameController.Instance.ElapsedTime);
+        GameAnalyticsSDK.GameAnalytics.NewDesignEvent("PlayTime:" + GameController.Instance.currentMode.ToString(), GameController.Instance.ElapsedTime);
 
 		if(GameController.Instance.Score<10)
 			GameController.Instance.adsCounter+=0.5f;

@@ -5,7 +5,7 @@ public class DoStartGame : CoroutineCommand
     // Use this for initialization
     void Awake()
     {
-        Messenger.AddListener("DoStartGame", new Callback (StartExecute));
+        Messenger.AddListener("DoStartGame", StartExecute);
     }
     protected override IEnumerator Execute()
     {

@@ -87,7 +87,7 @@ public class DoStartNormalMode : CoroutineCommand {
 		GameController.Instance.soundManager.PlaySound("Shoot", 1f, 1f, false);
 		GameController.Instance.PrimarySnake.transform.parent = null;
 		GameController.Instance.PrimarySnake.Status = Snake.SnakeStatus.Active;
-		GameController.Instance.PrimarySnake.Velocity = (new Vector3(-1,6));
+		GameController.Instance.PrimarySnake.Velocity = new Vector3(-1,6);
 		GameController.Instance.bar.guide.SetActive(false);
 		GameController.Instance.ui.playUI.dragGuide.Hide();
 	}

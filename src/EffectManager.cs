@@ -30,8 +30,7 @@ public class EffectManager : MonoBehaviour {
 	{
 		if (!instances.ContainsKey(effectName)) {
 			instances [effectName] = Instantiate (effects [effectName]);
-			ParticleSystem ps = instances [effectName].GetComponent<ParticleSystem> ();
-			ps.SetStopAction (ParticleSystemStopAction.None);
+			instances [effectName].GetComponent<ParticleSystem> ().SetStopAction (ParticleSystemStopAction.None);
 		}
 
 		instances [effectName].transform.position = position;
@@ -47,7 +46,7 @@ public class EffectManager : MonoBehaviour {
 	{
 		try {
 			GameObject effect = effects [effectName];
-			GameObject effectObject = Instantiate (effect) as GameObject;
+			GameObject effectObject = Instantiate (effect);
 			effectObject.transform.position = position;
 		}
 		catch{
@@ -66,7 +65,7 @@ public class EffectManager : MonoBehaviour {
 	{
 		try {
 			GameObject effect = effects [effectName];
-			GameObject effectObject = Instantiate (effect) as GameObject;
+			GameObject effectObject = Instantiate (effect);
 			effectObject.transform.position = position;
 			ParticleSystem.MainModule main = effectObject.GetComponent<ParticleSystem> ().main;
 			main.startColor = color;

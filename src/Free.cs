@@ -8,13 +8,13 @@ public class Free : MonoBehaviour
     public Image adsIcon;
     public TextMeshProUGUI text;
 
-    bool e = true;
+    bool isEnabled = true;
 
     public bool Enabled
     {
         set
         {
-            e = value;
+            isEnabled = value;
 
             if (value)
             {
@@ -32,7 +32,7 @@ public class Free : MonoBehaviour
 
         get
         {
-            return e;
+            return isEnabled;
         }
     }
 }

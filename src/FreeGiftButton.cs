@@ -23,8 +23,8 @@ public class FreeGiftButton : MonoBehaviour
 
     void FixedUpdate()
     {
-        TimeSpan t = GameController.Instance.Data.freeGiftTime.ToString().ToDateTime().AddHours(3) - UnbiasedTime.Instance.Now();
-        if (t.TotalMinutes <= 1)
+        TimeSpan remaining = GameController.Instance.Data.freeGiftTime.ToString().ToDateTime().AddHours(3) - UnbiasedTime.Instance.Now();
+        if (remaining.TotalMinutes <= 1)
         {
             timeText.text = string.Empty;
             OnGift.gameObject.SetActive(true);
@@ -33,7 +33,7 @@ public class FreeGiftButton : MonoBehaviour
         }
         else
         {
-            timeText.text = string.Format("{0:00}:{1:00}:{2:00}", t.Hours, t.Minutes, t.Seconds);
+            timeText.text = string.Format("{0:00}:{1:00}:{2:00}", remaining.Hours, remaining.Minutes, remaining.Seconds);
             OnGift.gameObject.SetActive(false);
             OffGift.gameObject.SetActive(true);
             uiButton.Enabled = false;

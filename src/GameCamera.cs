@@ -111,20 +111,20 @@ public class GameCamera : MonoBehaviour
 
             // Each offset is Random.Range(-1, 1) × intensity × shakeMagnitude, so with magnitude 1
             // the camera moves at most 1 unit at the start and 0 at the end.
-            transform.localPosition = initialPosition + new Vector3((UnityEngine.Random.Range(-1f, 1f)) * value * shakeMagnitude, 0f, 0f);
+            transform.localPosition = initialPosition + new Vector3(UnityEngine.Random.Range(-1f, 1f) * value * shakeMagnitude, 0f, 0f);
 
             switch (shakeType)
             {
                 case ShakeType.ALL:
-                    transform.localPosition = initialPosition + new Vector3((UnityEngine.Random.Range(-1f, 1f)) * value * shakeMagnitude, (UnityEngine.Random.Range(-1f, 1f)) * value * shakeMagnitude, 0f);
+                    transform.localPosition = initialPosition + new Vector3(UnityEngine.Random.Range(-1f, 1f) * value * shakeMagnitude, UnityEngine.Random.Range(-1f, 1f) * value * shakeMagnitude, 0f);
                     break;
 
                 case ShakeType.X:
-                    transform.localPosition = initialPosition + new Vector3((UnityEngine.Random.Range(-1f, 1f)) * value * shakeMagnitude, 0f, 0f);
+                    transform.localPosition = initialPosition + new Vector3(UnityEngine.Random.Range(-1f, 1f) * value * shakeMagnitude, 0f, 0f);
                     break;
 
                 case ShakeType.Y:
-                    transform.localPosition = initialPosition + new Vector3(0f, (UnityEngine.Random.Range(-1f, 1f)) * value * shakeMagnitude, 0f);
+                    transform.localPosition = initialPosition + new Vector3(0f, UnityEngine.Random.Range(-1f, 1f) * value * shakeMagnitude, 0f);
                     break;
             }
         }

@@ -195,7 +195,7 @@ public class GameController : GameControllerBase
 
     public void HideAds()
     {
-        adsManager.DestoryBanner();
+        adsManager.DestroyBanner();
     }
 
     public bool IsItemMode()

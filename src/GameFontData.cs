@@ -71,53 +71,53 @@ public class GameFontData : ScriptableObject
     /// <summary>
     /// Internal
     /// </summary>
-    TMP_FontAsset GetFontAssetByLanguage(GameLanguage languge)
+    TMP_FontAsset GetFontAssetByLanguage(GameLanguage language)
     {
-        if (languge == GameLanguage.English)
+        if (language == GameLanguage.English)
         {
             return English;
         }
-        else if (languge == GameLanguage.Korean)
+        else if (language == GameLanguage.Korean)
         {
             return Korean;
         }
-        else if (languge == GameLanguage.ChineseSimplified)
+        else if (language == GameLanguage.ChineseSimplified)
         {
             return ChineseSimplified;
         }
-        else if (languge == GameLanguage.ChineseTraditional)
+        else if (language == GameLanguage.ChineseTraditional)
         {
             return ChineseTraditional;
         }
-        else if (languge == GameLanguage.Japanese)
+        else if (language == GameLanguage.Japanese)
         {
             return Japanese;
         }
-        else if (languge == GameLanguage.French)
+        else if (language == GameLanguage.French)
         {
             return French;
         }
-        else if (languge == GameLanguage.German)
+        else if (language == GameLanguage.German)
         {
             return German;
         }
-        else if (languge == GameLanguage.Spanish)
+        else if (language == GameLanguage.Spanish)
         {
             return Spanish;
         }
-        else if (languge == GameLanguage.Portugues)
+        else if (language == GameLanguage.Portugues)
         {
             return Portugues;
         }
-        else if (languge == GameLanguage.Italian)
+        else if (language == GameLanguage.Italian)
         {
             return Italian;
         }
-        else if (languge == GameLanguage.Russian)
+        else if (language == GameLanguage.Russian)
         {
             return Russian;
         }
-        else if (languge == GameLanguage.Arabic)
+        else if (language == GameLanguage.Arabic)
         {
             return Arabic;
         }
@@ -130,7 +130,7 @@ public class GameFontData : ScriptableObject
     /// </summary>
     public TMP_FontAsset GetFont()
     {
-        return this.GetFontAssetByLanguage(GameControllerBase.Instance.Language);
+        return GetFontAssetByLanguage(GameControllerBase.Instance.Language);
     }
 
     /// <summary>
@@ -138,7 +138,7 @@ public class GameFontData : ScriptableObject
     /// </summary>
     public string GetFontName()
     {
-        var fontAsset = this.GetFontAssetByLanguage(GameControllerBase.Instance.Language);
+        var fontAsset = GetFontAssetByLanguage(GameControllerBase.Instance.Language);
         if (fontAsset == null)
         {
             return string.Empty;

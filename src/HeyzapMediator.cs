@@ -36,7 +36,7 @@ public class HeyzapMediator : AdsMediator
 		};
 		HeyzapAds.SetNetworkCallbackListener(networkCallback);
 
-		HZIncentivizedAd.AdDisplayListener IncentivizedAddListener = delegate (string adState, string adTag)
+		HZIncentivizedAd.AdDisplayListener incentivizedAdListener = delegate (string adState, string adTag)
 		{
 			Debug.Log (string.Format ("[Heyzap] HeyzapMediator State : {0} Rewarded Video ad state : {1}",currentState,adState));
 			if (adState.Equals ("show")) 
@@ -84,9 +84,9 @@ public class HeyzapMediator : AdsMediator
 					TriggerIncetivizedFailedEvent ();
 			}
 		};
-		HZIncentivizedAd.SetDisplayListener (IncentivizedAddListener);
+		HZIncentivizedAd.SetDisplayListener (incentivizedAdListener);
 
-		HZInterstitialAd.AdDisplayListener interstitialAddListener = delegate (string adState, string adTag)
+		HZInterstitialAd.AdDisplayListener interstitialAdListener = delegate (string adState, string adTag)
 		{
 			Debug.Log (string.Format ("[Heyzap] HeyzapMediator State : {0} Interstitial ad state : {1}",currentState,adState));
 			if (adState.Equals ("show")) 
@@ -123,7 +123,7 @@ public class HeyzapMediator : AdsMediator
 			{
 			}
 		};
-		HZInterstitialAd.SetDisplayListener (interstitialAddListener);
+		HZInterstitialAd.SetDisplayListener (interstitialAdListener);
 	}
 
 	public override bool GetRewardedVideoAvailable ()

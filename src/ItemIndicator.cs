@@ -10,13 +10,13 @@ public class ItemIndicator : MonoBehaviour
 
     private void Update()
     {
-        if(GameController.Instance.IsItemMode() == true)
+        if(GameController.Instance.IsItemMode())
         {
-            this.transform.localScale = Vector3.one;
+            transform.localScale = Vector3.one;
         }
         else
         {
-            this.transform.localScale = Vector3.zero;
+            transform.localScale = Vector3.zero;
         }
     }
 

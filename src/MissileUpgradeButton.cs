@@ -53,7 +53,7 @@ public class MissileUpgradeButton : MonoBehaviour
         DelayedCaller.DelayedCall(3.5f, () =>
         {
             GameController.Instance.Data.missileLevel++;
-            GameController.Instance.Data.missilePerMinute += (int)GameController.Instance.balanceData.missileUpgrade;
+            GameController.Instance.Data.missilePerMinute += GameController.Instance.balanceData.missileUpgrade;
             Refresh();
         });
         DelayedCaller.DelayedCall(4f, () =>

@@ -14,6 +14,6 @@ public class OnCoinHitBySnake : MonoBehaviour
         GameController.Instance.soundManager.PlaySound("Coin");
         GameController.Instance.effectManager.PlayEffect("Coin", coin.transform.position);
 
-        GameController.Instance.Coin += GameController.Instance.Data.noads == true ? 4 : 2;
+        GameController.Instance.Coin += GameController.Instance.Data.noads ? 4 : 2;
     }
 }

@@ -119,13 +119,13 @@ public class OnGameLaunched : MonoBehaviour
     }
 
 
-    private void ShowReward(int num)
+    private void ShowReward(int day)
     {
-        GameController.Instance.Data.dailyRewarded[num] = UnbiasedTime.Instance.Now().ToString();
+        GameController.Instance.Data.dailyRewarded[day] = UnbiasedTime.Instance.Now().ToString();
 
         GameController.Instance.ui.Block();
 
-        GameController.Instance.ui.dailyRewardUI.Active = num;
+        GameController.Instance.ui.dailyRewardUI.Active = day;
 
         DelayedCaller.DelayedCall(0.5f, () =>
         {
@@ -133,7 +133,7 @@ public class OnGameLaunched : MonoBehaviour
             GameController.Instance.ui.dailyRewardUI.Show();
         });
 
-        if (num == 4)
+        if (day == 4)
         {
             GameController.Instance.ui.dailyRewardUI.adsButton.gameObject.SetActive(false);
 
@@ -173,9 +173,9 @@ public class OnGameLaunched : MonoBehaviour
         {
             GameController.Instance.ui.dailyRewardUI.OnCloseClicked = () =>
             {
-                GameAnalytics.NewResourceEvent(GAResourceFlowType.Source, "Coin", GameController.Instance.balanceData.dailyRewardsCoin[num], "DailyReward", "Coin");
+                GameAnalytics.NewResourceEvent(GAResourceFlowType.Source, "Coin", GameController.Instance.balanceData.dailyRewardsCoin[day], "DailyReward", "Coin");
 
-                GameController.Instance.Coin += GameController.Instance.balanceData.dailyRewardsCoin[num];
+                GameController.Instance.Coin += GameController.Instance.balanceData.dailyRewardsCoin[day];
                 GameController.Instance.dataManager.SavePlayerData();
                
                 GameController.Instance.ui.DisBlock();
@@ -183,9 +183,9 @@ public class OnGameLaunched : MonoBehaviour
 
             GameController.Instance.ui.dailyRewardUI.OnAdsRewarded = () =>
             {
-                GameAnalytics.NewResourceEvent(GAResourceFlowType.Source, "Coin", GameController.Instance.balanceData.dailyRewardsCoin[num] + GameController.Instance.balanceData.dailyRewardAdCoin, "DailyReward", "Coin");
+                GameAnalytics.NewResourceEvent(GAResourceFlowType.Source, "Coin", GameController.Instance.balanceData.dailyRewardsCoin[day] + GameController.Instance.balanceData.dailyRewardAdCoin, "DailyReward", "Coin");
 
-                GameController.Instance.Coin += GameController.Instance.balanceData.dailyRewardsCoin[num] + GameController.Instance.balanceData.dailyRewardAdCoin;
+                GameController.Instance.Coin += GameController.Instance.balanceData.dailyRewardsCoin[day] + GameController.Instance.balanceData.dailyRewardAdCoin;
                 GameController.Instance.dataManager.SavePlayerData();
             
                 GameController.Instance.ui.DisBlock();

@@ -40,14 +40,14 @@ public class OnItemCollected : MonoBehaviour
         switch (item.itemType)
         {
             case Item.ItemType.Bar:
-                DOTween.To(() => bar.Size, x => bar.Size = x, (float)GameController.Instance.Data.barSize * GameController.Instance.balanceData.barWideRatio, 0.3f)
+                DOTween.To(() => bar.Size, x => bar.Size = x, GameController.Instance.Data.barSize * GameController.Instance.balanceData.barWideRatio, 0.3f)
                     .SetEase(Ease.OutSine);
 
                 GameController.Instance.ui.playUI.itemIndicator.SetTimer(GameController.Instance.balanceData.barItemDuration + (int)GameController.Instance.Data.itemDurationUpgrade);
 
                 DelayedCaller.DelayedCall(bar, (int)GameController.Instance.balanceData.barItemDuration + (int)GameController.Instance.Data.itemDurationUpgrade, () =>
                 {
-                    DOTween.To(() => bar.Size, x => bar.Size = x, (float)GameController.Instance.Data.barSize, 0.3f)
+                    DOTween.To(() => bar.Size, x => bar.Size = x, GameController.Instance.Data.barSize, 0.3f)
                         .SetEase(Ease.InSine);
                 });
 

@@ -55,7 +55,7 @@ public class OnPurchaseSucceed : MonoBehaviour
         System.Random rand = new System.Random();
 
         FlurryAnalyticsAndroid.LogPayment(productData.name, productData.ProductID, 1,
-                                        (double)productData.localizedPrice, productData.currencyCode, SystemInfo.deviceUniqueIdentifier + rand.Next(),
+                                        productData.localizedPrice, productData.currencyCode, SystemInfo.deviceUniqueIdentifier + rand.Next(),
                                         null);
 
         if (productData.type == "noads")

@@ -23,7 +23,7 @@ public class OnShopBuyClicked : MonoBehaviour
 		GameController.Instance.ui.skinPopupUI.Show ();
 		
 		GameController.Instance.ui.skinPopupUI.OnRollFinished = (SkinData skinData) => {
-			Messenger.Broadcast<SkinData> ("OnSkinUnlocked", skinData);
+			Messenger.Broadcast<SkinData> (SkinPopupUI.ON_SKIN_UNLOCKED, skinData);
 		};
 		DelayedCaller.DelayedCall (2, GameController.Instance.ui.DisBlock);
 	}

@@ -98,7 +98,7 @@ public class QualityManager : MonoBehaviour
         if (qualityData.forceResolution)
         {
             // Screen Resolution이 Low인경우 Force
-            float height = qualityData.resolution / (float)originHeight;
+            float scale = qualityData.resolution / (float)originHeight;
             if (qualityData.resolution > originHeight)
             {
                 Debug.Log("[QualityManager] Screen resolution changed to " + originWidth + "x" + originHeight);
@@ -106,8 +106,8 @@ public class QualityManager : MonoBehaviour
             }
             else
             {
-                Debug.Log("[QualityManager] Screen resolution changed to " + MathUtils.ToInt(originWidth * height) + "x" + qualityData.resolution);
-                Screen.SetResolution(MathUtils.ToInt((float)originWidth * height), qualityData.resolution, true, 60);
+                Debug.Log("[QualityManager] Screen resolution changed to " + MathUtils.ToInt(originWidth * scale) + "x" + qualityData.resolution);
+                Screen.SetResolution(MathUtils.ToInt(originWidth * scale), qualityData.resolution, true, 60);
             }
         }
         else

@@ -10,9 +10,9 @@ public class QuickHand : MonoBehaviour
     public TextMeshProUGUI text;
     public Button button;
 
-    Tweener tween1;
-    Tweener tween2;
-    Tweener tween3;
+    Tweener textBlinkTween;
+    Tweener handSlideTween;
+    Tweener imagePulseTween;
 
     void Start ()
     {
@@ -21,31 +21,31 @@ public class QuickHand : MonoBehaviour
 
     public void StartAnimation()
     {
-        tween1 = text.DOColor(Color.white, 0.1f).SetLoops(-1, LoopType.Yoyo);
+        textBlinkTween = text.DOColor(Color.white, 0.1f).SetLoops(-1, LoopType.Yoyo);
 
         hand.gameObject.SetActive(true);
         hand.GetComponent<RectTransform>().DOAnchorPosX(-110, 0);
-        tween2 = hand.GetComponent<RectTransform>().DOAnchorPosX(-90, 0.3f).SetEase(Ease.Linear).SetLoops(-1, LoopType.Restart);
+        handSlideTween = hand.GetComponent<RectTransform>().DOAnchorPosX(-90, 0.3f).SetEase(Ease.Linear).SetLoops(-1, LoopType.Restart);
 
         image.transform.DOScale(1.1f, 0f);
-        tween3 = image.transform.DOScale(1.3f, 0.3f).SetEase(Ease.Linear).SetLoops(-1, LoopType.Restart);
+        imagePulseTween = image.transform.DOScale(1.3f, 0.3f).SetEase(Ease.Linear).SetLoops(-1, LoopType.Restart);
     }
 
     public void StopAnimation()
     {
-        if (tween1 != null)
+        if (textBlinkTween != null)
         {
-            tween1.Kill();
+            textBlinkTween.Kill();
         }
 
-        if (tween2 != null)
+        if (handSlideTween != null)
         {
-            tween2.Kill();
+            handSlideTween.Kill();
         }
 
-        if (tween3 != null)
+        if (imagePulseTween != null)
         {
-            tween3.Kill();
+            imagePulseTween.Kill();
         }
 
         hand.gameObject.SetActive(false);

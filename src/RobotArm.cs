@@ -8,12 +8,12 @@ public class RobotArm : MonoBehaviour
     // Use this for initialization
     void Start ()
     {
-        this.transform.DOLocalMoveX(-400, 0);
+        transform.DOLocalMoveX(-400, 0);
     }
 	
     public void StartAnimation()
     {
-        this.transform.DOLocalMoveX(-207, 1).SetEase(Ease.OutSine);
+        transform.DOLocalMoveX(-207, 1).SetEase(Ease.OutSine);
         DelayedCaller.DelayedCall(1.3f, () =>
         {
             GameController.Instance.soundManager.PlaySound("Upgrade");
@@ -21,7 +21,7 @@ public class RobotArm : MonoBehaviour
 
         DelayedCaller.DelayedCall(1.5f, () =>
         {
-            this.transform.DOLocalMoveX(-73, 0.5f).SetEase(Ease.Linear).SetLoops(4, LoopType.Yoyo);
+            transform.DOLocalMoveX(-73, 0.5f).SetEase(Ease.Linear).SetLoops(4, LoopType.Yoyo);
             ps.SetRateOverTime(15);
         });
 
@@ -33,7 +33,7 @@ public class RobotArm : MonoBehaviour
 
         DelayedCaller.DelayedCall(4, () =>
         {
-            this.transform.DOLocalMoveX(-400, 0.5f).SetEase(Ease.InSine);
+            transform.DOLocalMoveX(-400, 0.5f).SetEase(Ease.InSine);
         });
     }
 }

@@ -21,7 +21,7 @@ public class ShareManager : MonoBehaviour
         StartCoroutine(ShareScreenShotCoroutine(message));
     }
 
-    System.Collections.IEnumerator ShareScreenShotCoroutine(string message)
+    IEnumerator ShareScreenShotCoroutine(string message)
     {
         // Waiting for the end of the frame makes ReadPixels copy a fully rendered frame.
         yield return new WaitForEndOfFrame();
@@ -34,10 +34,10 @@ public class ShareManager : MonoBehaviour
 
     public void ShareImage(Texture2D texture, string message)
     {
-        byte[] array = texture.EncodeToPNG();
+        byte[] pngBytes = texture.EncodeToPNG();
         // Every share writes the same file name, overwriting the previous capture.
         string path = Path.Combine(Application.persistentDataPath, "ScreenShot.png");
-        File.WriteAllBytes(path, array);
+        File.WriteAllBytes(path, pngBytes);
         NativeShare share = new NativeShare();
         share.SetText(message);
         share.AddFile(path);

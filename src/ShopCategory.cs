@@ -17,7 +17,7 @@ public class ShopCategory : MonoBehaviour
 		float y = -110f;
 		SkinData[] skinDatas = GameController.Instance.GetSkinDatasByTier(tier);
 		for (int i = 0; i < 16; i++) {
-			SkinItem skinItem = (UnityEngine.Object.Instantiate (skinItemPrefab) as GameObject).GetComponent<SkinItem>();
+			SkinItem skinItem = UnityEngine.Object.Instantiate (skinItemPrefab).GetComponent<SkinItem>();
 			if (i < skinDatas.Length) {
 				skinItem.Unlock(skinDatas[i]);
 			}

@@ -47,7 +47,7 @@ public class ShopCategoryHolder : MonoBehaviour
 			SkinTier.Tier3,
 			SkinTier.Tier4};
 		for (int i = 0; i < 4; i++) {
-			ShopCategory shopCategory = (UnityEngine.Object.Instantiate (ShopCategoryPrefab) as GameObject).GetComponent<ShopCategory>();
+			ShopCategory shopCategory = UnityEngine.Object.Instantiate (ShopCategoryPrefab).GetComponent<ShopCategory>();
 			shopCategory.transform.SetParent(transform, false);
 			shopCategory.transform.localPosition = new Vector3(960f * i, 0f, 0f);
 			shopCategory.Setup(tiers[i]);

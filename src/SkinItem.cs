@@ -26,7 +26,7 @@ public class SkinItem : UIButton
 		Icon = lockedIcon;
 		locked = true;
 		Selected = false;
-		OnButtonClicked = new Action(OnButtonPressed);
+		OnButtonClicked = OnButtonPressed;
 	}
 
 	public void Unlock(SkinData skinData) {
@@ -34,7 +34,7 @@ public class SkinItem : UIButton
 		this.skinData = skinData;
 		Icon = skinData.headSprite;
 		locked = false;
-		this.Selected = GameController.Instance.CurrentSkinData.id == skinData.id;
+		Selected = GameController.Instance.CurrentSkinData.id == skinData.id;
 	}
 
 	public void OnButtonPressed() {

@@ -32,7 +32,7 @@ public class SkinPopupUI : UIComponent
 
 		useButton.OnButtonClicked = delegate
 		{
-			Messenger.Broadcast<SkinData>("OnSkinChanged", skinData);
+			Messenger.Broadcast<SkinData>(SkinItem.ON_SKIN_CHANGED, skinData);
 
 			Hide();
 		};

@@ -17,7 +17,7 @@ public class SnakePackButton : UIButton
 
 	void Start()
 	{
-		this.OnButtonClicked = delegate
+		OnButtonClicked = delegate
 		{
 			GameController.Instance.ui.Block();
 

@@ -135,7 +135,7 @@ public class SocialManager : MonoBehaviour
     /// </summary>
     public void Logout()
     {
-        GooglePlayGames.PlayGamesPlatform.Instance.SignOut();
+        PlayGamesPlatform.Instance.SignOut();
         Messenger.Broadcast(ON_LOGOUT);
     }
 
@@ -192,7 +192,7 @@ public class SocialManager : MonoBehaviour
             Debug.LogError("[SocialManager] Failed to show leaderboard. not authenticated.");
             return;
         }
-        GooglePlayGames.PlayGamesPlatform.Instance.ShowLeaderboardUI(id);
+        PlayGamesPlatform.Instance.ShowLeaderboardUI(id);
     }
 
     public void ReportScore(int score)
@@ -247,11 +247,11 @@ public class SocialManager : MonoBehaviour
         {
             if (success)
             {
-                Debug.Log(string.Format("[SocialManager] Achievement unlocked."));
+                Debug.Log("[SocialManager] Achievement unlocked.");
             }
             else
             {
-                Debug.LogError(string.Format("[SocialManager] Achievement unlock failed."));
+                Debug.LogError("[SocialManager] Achievement unlock failed.");
             }
         });
     }

@@ -12,8 +12,8 @@ public class SpecialButton : UIButton
 
 	void Start()
 	{
-		redArrow3.DOFade(0E-09F, 0.3F).SetEase(Ease.Linear).SetLoops(-1, LoopType.Yoyo);
-		redArrow2.DOFade(0E-09F, 0.3F).SetEase(Ease.Linear).SetLoops(-1, LoopType.Yoyo).SetDelay(0.1f);
-		redArrow1.DOFade(0E-09F, 0.3F).SetEase(Ease.Linear).SetLoops(-1, LoopType.Yoyo).SetDelay(0.2f);
+		redArrow3.DOFade(0f, 0.3F).SetEase(Ease.Linear).SetLoops(-1, LoopType.Yoyo);
+		redArrow2.DOFade(0f, 0.3F).SetEase(Ease.Linear).SetLoops(-1, LoopType.Yoyo).SetDelay(0.1f);
+		redArrow1.DOFade(0f, 0.3F).SetEase(Ease.Linear).SetLoops(-1, LoopType.Yoyo).SetDelay(0.2f);
 	}
 }

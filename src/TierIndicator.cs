@@ -12,7 +12,7 @@ public class TierIndicator : MonoBehaviour
 	{
 		for (int i = 0, len = tierObjectSets.Length; i < len; i++)
 		{
-			TierObjectSet tierObjectSet = tierObjectSets[i] as TierObjectSet;
+			TierObjectSet tierObjectSet = tierObjectSets[i];
 
 			tierObjectSet.tierObject.SetActive (false);
 

@@ -12,14 +12,14 @@ public class ToastMessage
 
 	private static AndroidJavaObject currentActivity;
 
-	private static AndroidJavaClass UnityPlayer;
+	private static AndroidJavaClass unityPlayer;
 
 	private static AndroidJavaObject context;
 
 	public static void ShowToast(string message)
 	{
-		UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		currentActivity = UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+		unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+		currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
 		context = currentActivity.Call<AndroidJavaObject>("getApplicationContext");
 
 		toastString = message;

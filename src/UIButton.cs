@@ -11,12 +11,12 @@ public class UIButton : MonoBehaviour, IPointerClickHandler
 {
 	public System.Action OnButtonClicked;
 
-	private bool en = true;
+	private bool isEnabled = true;
 
 	public bool Enabled
 	{
-		get { return en; }
-		set { en = value; }
+		get { return isEnabled; }
+		set { isEnabled = value; }
 	}
 
 	public void OnPointerClick(PointerEventData eventData)

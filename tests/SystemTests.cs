@@ -314,7 +314,7 @@ show
 			holder.AddComponent<ShareManager>().ShareMessage("Look at this");
 			ads.ShowVideo();
 			ads.HideBanner();
-			ads.DestoryBanner();
+			ads.DestroyBanner();
 			ads.OpenDebugMode();
 			Social.localUser.Authenticate(ok => { });
 			social.ReportScore(42);

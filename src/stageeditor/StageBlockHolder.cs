@@ -75,15 +75,15 @@ namespace stageeditor
             {
                 var blocks = stages[i].Split('/');
 
-                int stageCount = 0;
+                int blockIndex = 0;
                 for (int j = 0; j < 7; j++)
                 {
                     for (int k = 0; k < 8; k++)
                     {
-                        BlockInfo blockInfo = JsonUtility.FromJson<BlockInfo>(blocks[stageCount]);
+                        BlockInfo blockInfo = JsonUtility.FromJson<BlockInfo>(blocks[blockIndex]);
                         stageInfos[i].blocks[j, k] = blockInfo;
 
-                        stageCount++;
+                        blockIndex++;
                     }
                 }
             }
@@ -169,27 +169,27 @@ namespace stageeditor
         {
             float x = Input.mousePosition.x / Screen.width;
             float y = 1 - Input.mousePosition.y / Screen.height;
-            int a = Mathf.FloorToInt(x * 0.7f * 10);
-            int b = Mathf.FloorToInt(y * 0.8f * 16);
+            int column = Mathf.FloorToInt(x * 0.7f * 10);
+            int row = Mathf.FloorToInt(y * 0.8f * 16);
 
             if (InsideArea == false)
                 return;
 
-            SetCursor(a, b);
+            SetCursor(column, row);
 
             if (Input.GetMouseButtonDown(0))
             {
                 //생성
-                if (currentStageInfo.blocks[a, b].item != null)
-                    Destroy(currentStageInfo.blocks[a, b].item.gameObject);
+                if (currentStageInfo.blocks[column, row].item != null)
+                    Destroy(currentStageInfo.blocks[column, row].item.gameObject);
 
                 var item = GetItemByType(itemChooser.currentChooserItem.blockType);
                 item.transform.parent = holder.transform;
-                item.transform.localPosition = new Vector2(SPACING * a, -SPACING * b);
+                item.transform.localPosition = new Vector2(SPACING * column, -SPACING * row);
 
-                currentStageInfo.blocks[a, b].item = item;
-                currentStageInfo.blocks[a, b].num = 5;
-                currentStageInfo.blocks[a, b].blockType = item.blockType;
+                currentStageInfo.blocks[column, row].item = item;
+                currentStageInfo.blocks[column, row].num = 5;
+                currentStageInfo.blocks[column, row].blockType = item.blockType;
 
                 FindObjectOfType<SoundManager>().PlaySound("Click");
             }
@@ -197,31 +197,31 @@ namespace stageeditor
             if (Input.GetKeyDown(KeyCode.Plus) || Input.GetKeyDown(KeyCode.KeypadPlus))
             {
                 //플러스
-                if (currentStageInfo.blocks[a, b].item != null)
+                if (currentStageInfo.blocks[column, row].item != null)
                 {
-                    currentStageInfo.blocks[a, b].num++;
-                    currentStageInfo.blocks[a, b].item.SetNumber(currentStageInfo.blocks[a, b].num);
+                    currentStageInfo.blocks[column, row].num++;
+                    currentStageInfo.blocks[column, row].item.SetNumber(currentStageInfo.blocks[column, row].num);
                 }
             }
 
             if (Input.GetKeyDown(KeyCode.Minus) || Input.GetKeyDown(KeyCode.KeypadMinus))
             {
                 //minus
-                if (currentStageInfo.blocks[a, b].item != null)
+                if (currentStageInfo.blocks[column, row].item != null)
                 {
-                    currentStageInfo.blocks[a, b].num--;
-                    currentStageInfo.blocks[a, b].item.SetNumber(currentStageInfo.blocks[a, b].num);
+                    currentStageInfo.blocks[column, row].num--;
+                    currentStageInfo.blocks[column, row].item.SetNumber(currentStageInfo.blocks[column, row].num);
                 }
             }
 
             if (Input.GetKeyDown(KeyCode.Delete) || Input.GetKeyDown(KeyCode.Backspace) || Input.GetMouseButtonDown(1))
             {
                 //delete
-                if (currentStageInfo.blocks[a, b].item != null)
+                if (currentStageInfo.blocks[column, row].item != null)
                 {
-                    Destroy(currentStageInfo.blocks[a, b].item.gameObject);
-                    currentStageInfo.blocks[a, b].item = null;
-                    currentStageInfo.blocks[a, b].blockType = BlockType.None;
+                    Destroy(currentStageInfo.blocks[column, row].item.gameObject);
+                    currentStageInfo.blocks[column, row].item = null;
+                    currentStageInfo.blocks[column, row].blockType = BlockType.None;
 
                     FindObjectOfType<SoundManager>().PlaySound("Click");
                 }
@@ -264,7 +264,7 @@ namespace stageeditor
 
         void SetCursor(int x, int y)
         {
-            cursorObject.transform.localPosition = new Vector2(x * SPACING, -1.52f * y);
+            cursorObject.transform.localPosition = new Vector2(x * SPACING, -SPACING * y);
         }
 
     }
