@@ -61,7 +61,7 @@ public class OnQuickItemClicked : MonoBehaviour
 
 	public void ProcessItem (Item.ItemType itemType)
 	{
-		TORVONO.FlurryAnalytics.Instance.LogEvent ("QuickItem:" + itemType.ToString ());
+		KHD.FlurryAnalytics.Instance.LogEvent ("QuickItem:" + itemType.ToString ());
 		GameAnalytics.NewDesignEvent ("QuickItem:" + itemType.ToString ());
 		Bar bar = GameController.Instance.bar;
 

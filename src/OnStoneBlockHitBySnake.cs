@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Networking;
 using DG.Tweening;
-using TORVONO;
+using KHD;
 using GameAnalyticsSDK;
 using GameAnalyticsSDK.Setup;
 

@@ -1,4 +1,4 @@
-// Stands in for the analytics SDKs (GameAnalytics, AppsFlyer, KHD and TORVONO Flurry): each call is logged with its arguments.
+// Stands in for the analytics SDKs (GameAnalytics, AppsFlyer, KHD Flurry): each call is logged with its arguments.
 using System.Collections.Generic;
 
 namespace GameAnalyticsSDK
@@ -75,6 +75,8 @@ namespace KHD
 		{
 			SdkLog.Call ("Flurry", "StartSession", iOSApiKey, androidApiKey, sendErrorsToFlurry);
 		}
+
+		public void LogEvent (string eventName) { SdkLog.Call ("Flurry", "LogEvent", eventName); }
 	}
 
 	public static class FlurryAnalyticsAndroid
@@ -83,15 +85,5 @@ namespace KHD
 		{
 			SdkLog.Call ("Flurry", "LogPayment", productName, productId, quantity, price, currency, transactionId, parameters);
 		}
-	}
-}
-
-namespace TORVONO
-{
-	public class FlurryAnalytics
-	{
-		public static FlurryAnalytics Instance { get; } = new FlurryAnalytics ();
-
-		public void LogEvent (string eventName) { SdkLog.Call ("Flurry", "LogEvent", eventName); }
 	}
 }
