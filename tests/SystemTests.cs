@@ -336,7 +336,7 @@ show
 		Assert.Contains("[SocialManager] Achievement unlocked.", text);
 		Assert.Contains("[Application] OpenURL https://play.example/game", text);
 		Assert.Contains("[SocialManager] Failed to report score. not authenticated.", text);
-		Assert.Single(UnityEngine.Object.FindObjectsOfType<ParticleSystem>().Where(p => p.name == "Spark(Clone)" && p.transform.position == new Vector3(3, 4, 0)));
+		Assert.Single(UnityEngine.Object.FindObjectsOfType<ParticleSystem>(), p => p.name == "Spark(Clone)" && p.transform.position == new Vector3(3, 4, 0));
 		UnityEngine.Object.Destroy(holder);
 
 		Assert.True(new TypeReferences.ClassExtendsAttribute(typeof(PlayerDataBase)).IsConstraintSatisfied(typeof(PlayerData)));
